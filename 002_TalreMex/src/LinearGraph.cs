@@ -64,9 +64,9 @@ namespace TalreMex
 	    protected int centerOffset;
 
 		//	Graph Tick Marks
-	    protected int tickTinyFrequency = 1;
-	    protected int tickSmallFrequency = 5;
-	    protected int tickLargeFrequency = 10;
+	    protected float tickTinyFrequency = 1;
+	    protected float tickSmallFrequency = 5;
+	    protected float tickLargeFrequency = 10;
 	
 	    protected int tickTinyWidth = 12;
 	    protected int tickSmallWidth = 15;
@@ -849,7 +849,7 @@ namespace TalreMex
         [Category("Graph Tick Marks"),
          Description("Frequency of tiny tick marks (0 to disable)"),
          DefaultValue(1.0f)]
-        public int TickTinyFrequency
+        public float TickTinyFrequency
         {
             get
             {
@@ -864,7 +864,7 @@ namespace TalreMex
 
         [Category("Graph Tick Marks"),
          Description("Frequency of small tick marks (0 to disable)")]
-        public int TickSmallFrequency
+        public float TickSmallFrequency
         {
             get
             {
@@ -879,7 +879,7 @@ namespace TalreMex
 
         [Category("Graph Tick Marks"),
          Description("Frequency of large tick marks (0 to disable)")]
-        public int TickLargeFrequency
+        public float TickLargeFrequency
         {
             get
             {
