@@ -65,7 +65,7 @@ namespace ConnectionLibrary
         /// <summary>
         /// Mixes public and legacy names, so a type is found whichever form it is given in.
         /// </summary>
-        public static string[] RS232_DeviceTypes = { Mini_Controller, Multi_Controller, Master_Controller, SR_Laser, DDL_Laser, STINGRAY_Laser };
+        public static string[] RS232_DeviceTypes = { Mini_Controller, Multi_Controller, Master_Controller, SR_Laser, DDL_Laser, STINGRAY_Laser, LX_Laser, LS_Laser, OPSL_Laser };
 
         public static string LegacyNameToPublicName(string name)
         {

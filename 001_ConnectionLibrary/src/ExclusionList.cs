@@ -7,7 +7,7 @@ using ConnectionUtilityLibrary;
 namespace ConnectionLibrary
 {
     /// <summary>
-    /// Tracks every known serial port by upper-cased name with a device type and an exclusion
+    /// Tracks every known serial port by name (matched ignoring case) with a device type and an exclusion
     /// reason. Refresh rebuilds the whole map under Lock, but the Set methods and AllItems touch it
     /// without taking the lock.
     /// </summary>
@@ -37,10 +37,10 @@ namespace ConnectionLibrary
         public static List<string> TemporaryExcludedPortNames;
 
         /// <summary>
-        /// Keys are always upper-case except for the names that LoadFixedCommPortNames adds
-        /// straight from SerialPort.GetPortNames.
+        /// Keys match ignoring case, so an upper-cased name finds the port as the OS names it (a
+        /// Linux path is case-sensitive).
         /// </summary>
-        static Dictionary<string, ExclusionListItem> Exclusions = new Dictionary<string, ExclusionListItem>();
+        static Dictionary<string, ExclusionListItem> Exclusions = new Dictionary<string, ExclusionListItem>(StringComparer.OrdinalIgnoreCase);
 
         static readonly object Lock = new object();
 
@@ -72,7 +72,7 @@ namespace ConnectionLibrary
             {
                 // Swaps in a new map so that ports which have disappeared since the last scan drop
                 // out.
-                Exclusions = new Dictionary<string, ExclusionListItem>();
+                Exclusions = new Dictionary<string, ExclusionListItem>(StringComparer.OrdinalIgnoreCase);
 
                 // Must run first, because the exclusion and USB passes below update entries by
                 // name and would otherwise be overwritten.

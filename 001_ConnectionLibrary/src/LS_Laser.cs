@@ -307,7 +307,7 @@ namespace ConnectionLibrary
         public Temperature LBOTemperatureLimitLow_AsTemp
         {
             get { return AsTemperature(GetLBOTemperatureLimitLow()); }
-            set { SetLBOTemperatureLimitLow(value.ThisScale, value.ToString()); }
+            set { SetLBOTemperatureLimitLow(value.ThisScale, value.Value.ToString()); }
         }
         public string GetLBOTemperature(Temperature.Scale scale)
         {

@@ -133,13 +133,13 @@ namespace ConnectionLibrary
         /// </summary>
         static LX_Laser()
         {
-            SupportedOperatingModesV3.Add(new OperatingModeTupleInt(Laser.OperatingMode.CWP, "CWP", "CW:Power"));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleInt(Laser.OperatingMode.CWC, "CWC", "CW:Current"));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(Laser.OperatingMode.Digital, "Digital", "Digital:Current", true));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(Laser.OperatingMode.DIGSO, "DIGSO", "Digital:Power", true));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(Laser.OperatingMode.Analog, "Analog", "Analog:Power"));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(Laser.OperatingMode.MIXSO, "MIXSO", "Mixed:Power"));
-            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(Laser.OperatingMode.MIXED, "MIXED", "Mixed:Current"));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleInt(OperatingMode.CWP, "CWP", "CW:Power"));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleInt(OperatingMode.CWC, "CWC", "CW:Current"));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(OperatingMode.Digital, "Digital", "Digital:Current", true));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(OperatingMode.DIGSO, "DIGSO", "Digital:Power", true));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(OperatingMode.Analog, "Analog", "Analog:Power"));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(OperatingMode.MIXSO, "MIXSO", "Mixed:Power"));
+            SupportedOperatingModesV3.Add(new OperatingModeTupleExt(OperatingMode.MIXED, "MIXED", "Mixed:Current"));
         }
 
         public override List<OperatingModeTuple> OperatingModesSupported

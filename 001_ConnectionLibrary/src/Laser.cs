@@ -32,7 +32,7 @@ namespace ConnectionLibrary
         {
             public static OperatingModeTuple Power = new OperatingModeTupleInt(OperatingMode.CWP, "CWP", "CW Power");
             public static OperatingModeTuple Current = new OperatingModeTupleInt(OperatingMode.CWC, "CWC", "CW Current");
-            public static OperatingModeTuple Digital = new OperatingModeTupleExt(OperatingMode.Digital, "Digital", "Digital Modulation", twoLineSCPI: true);
+            public static OperatingModeTuple Digital = new OperatingModeTupleExt(OperatingMode.Digital, "Digital", "Digital Modulation");
             public static OperatingModeTuple Analog = new OperatingModeTupleExt(OperatingMode.Analog, "Analog", "Analog Modulation");
         }
 

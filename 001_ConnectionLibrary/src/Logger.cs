@@ -42,16 +42,15 @@ namespace ConnectionLibrary
         {
             get { return _SaveLogsToDisk; }
             set {
-                // The file is opened only on a change, and while _SaveLogsToDisk still holds the
-                // old value. OpenFile checks SaveLogsToDisk, so a new true value does not take
-                // effect for that check.
+                // The file is opened only on a change, after _SaveLogsToDisk takes the new value,
+                // because OpenFile creates the file only if SaveLogsToDisk is set.
                 if (_SaveLogsToDisk != value) {
+                    _SaveLogsToDisk = value;
                     if (value == true)
                         OpenFile();
                     else
                         CloseFile();
                 }
-                _SaveLogsToDisk = value;
             }
         }
 
@@ -106,7 +105,7 @@ namespace ConnectionLibrary
 
             // Slashes and colons are replaced so that the timestamp can form part of a file name.
             StartTimestamp = DateTime.Now.ToString().Replace("/", "-").Replace(":", ".");
-            Filename = Portname + " " + StartTimestamp + ".txt";
+            Filename = Path.GetFileName(Portname) + " " + StartTimestamp + ".txt";   // "/dev/ttyUSB0" -> "ttyUSB0"
             Filename = QualifyLogFilename(Filename);
 
             if (SaveLogsToDisk)

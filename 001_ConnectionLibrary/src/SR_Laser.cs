@@ -257,9 +257,9 @@ namespace ConnectionLibrary
             }
             set
             {
-                // The value goes in as {1}. This command has no unit suffix, unlike the CAL
+                // The value goes in as {0}. This command has no unit suffix, unlike the CAL
                 // commands.
-                SendAndReceiveOK("SOUR:AM:APOL {1}", value);
+                SendAndReceiveOK("SOUR:AM:APOL {0}", value);
             }
         }
         #region (SR_Laser) Modulation Input Inverted, Analog, as Boolean and String
@@ -300,7 +300,7 @@ namespace ConnectionLibrary
             }
             set
             {
-                SendAndReceiveOK("SOUR:AM:DPOL {1}", value);
+                SendAndReceiveOK("SOUR:AM:DPOL {0}", value);
             }
         }
         [DeviceProperty("Modulation Input Inverted, Digital", PropertyUnits.Boolean, Advanced = true)]

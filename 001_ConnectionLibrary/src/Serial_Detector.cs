@@ -19,7 +19,7 @@ namespace ConnectionLibrary
 
         public void ScanForDevices()
         {
-            List<string> NewPortList = ExclusionList.CoherentRS232DevicePortNames;
+            List<string> NewPortList = ExclusionList.SolrovioRS232DevicePortNames;
 
             RemoveInactiveDevices();
 

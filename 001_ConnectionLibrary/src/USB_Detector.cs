@@ -48,7 +48,7 @@ namespace ConnectionLibrary
                     // ScanForDevices.
                     try
                     {
-                        Communicator comm = OpenNewDevice(PortName);
+                        Device comm = OpenNewDevice(PortName);
                         ConnectDevice(comm);
                     }
                     catch (IOException)

@@ -55,8 +55,8 @@ namespace ConnectionLibrary.Communications
             First = Second = "";
 
             Log.Send(data);
-            // The line goes out ending in "\r\n\n", because SendLine adds another "\n".
-            SendLine(data + "\r\n");
+            // The line goes out ending in "\r\n": SendLine adds the "\n".
+            SendLine(data + "\r");
         }
         protected override string ReadLine()
         {
