@@ -214,15 +214,15 @@ namespace BravaTor
             // scale throws at ToUpper.
             if (scale.ToUpper().StartsWith("F"))
             {
-                newScale = Temperature.Scale.Fahrenheit;
+                newScale = Temperature.Scale.F;
             }
             else if (scale.ToUpper().StartsWith("K"))
             {
-                newScale = Temperature.Scale.Kelvin;
+                newScale = Temperature.Scale.K;
             }
             else
             {
-                newScale = Temperature.Scale.Celsius;
+                newScale = Temperature.Scale.C;
             }
             // Without force, the redraw only happens when the scale actually changes.
             if (newScale != Temperature.CurrentScale || force)
@@ -239,7 +239,7 @@ namespace BravaTor
         {
             // Only Fahrenheit toggles to Celsius. Both Celsius and Kelvin toggle to Fahrenheit.
             Temperature.Scale newScale = Temperature.CurrentScale;
-            if (newScale == Temperature.Scale.Fahrenheit)
+            if (newScale == Temperature.Scale.F)
             {
                 SetSelectedTemperatureScale("C");
             }
@@ -330,8 +330,8 @@ namespace BravaTor
             ContextMenuStrip menu = sender as ContextMenuStrip;
             if (menu == null) return;
             // Under Kelvin neither item ends up checked.
-            Celsius_ToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Celsius);
-            Fahrenheit_ToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Fahrenheit);
+            Celsius_ToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.C);
+            Fahrenheit_ToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.F);
             // The scale items are shared by both strips, so every opening clears this menu and
             // re-adds them. This pulls the items back from the other strip, and they are only ever
             // visible in the menu being opened.
@@ -350,15 +350,15 @@ namespace BravaTor
         [NeverThrows]
         private void CalPropTempScaleToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
-            this.celciusCalPropToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Celsius);
-            this.fahrenheitCalPropToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Fahrenheit);
+            this.celciusCalPropToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.C);
+            this.fahrenheitCalPropToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.F);
         }
 
         [NeverThrows]
         private void PropertiesTempScaleToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
-            this.celciusPropScaleToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Celsius);
-            this.fahrenheitPropScaleToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.Fahrenheit);
+            this.celciusPropScaleToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.C);
+            this.fahrenheitPropScaleToolStripMenuItem.Checked = (Temperature.CurrentScale == Temperature.Scale.F);
         }
 
 
@@ -406,6 +406,7 @@ namespace BravaTor
             }
             catch (ObjectDisposedException) { /* expected when app begins closing while this thread is running */ }
             catch (InvalidOperationException) { /* expected when form closing */ }
+            catch (System.Reflection.TargetInvocationException) { /* the same two, as Mono reports them when a call queued before closing runs after it */ }
         }
 
         [NeverThrows]

@@ -67,7 +67,7 @@ namespace BravaTor
 
 			// When that control is disabled, 0 is passed in, so the light shows off with the NOT
 			// tooltip.
-			IlluminateIndicator(indicatorLightLaserDiodePower.Enabled ? status : 0,
+			IlluminateIndicator(indicatorStatusLaserDiodePower.Enabled ? status : 0,
 				SystemStatusCodes.DiodePowerEnabled, indicatorStatusLaserDiodePower,
 				"Selected Laser indicates it is supplied with +12V power",
 				"Selected Laser indicates it is NOT supplied with +12V power");
@@ -195,6 +195,8 @@ namespace BravaTor
 			// An empty array leaves the grid empty, since Rows were cleared by the caller.
 			if (settings.Length <= 0)
 				return;
+			if (ErrorStyle == null)
+				InitDataGridViewCellStyles(grid);
 
 			// The last grid column holds the value. Each setting array must have at least
 			// ColumnCount entries, or setting[column] throws.
@@ -220,7 +222,7 @@ namespace BravaTor
 				else
 				{
 					// set all previous cell styles to original default
-					grid[column, currentRow].Style = CalDataGridView.DefaultCellStyle;
+					grid[column, currentRow].Style = grid.DefaultCellStyle;
 				}
 			}
 		}

@@ -49,7 +49,7 @@ namespace BravaTor
 			{
 				string filename = Path.GetFullPath(dlg.FileName);
 
-				Properties.Settings.Default.FileSaveFolder = Path.GetDirectoryName(filename);
+				Properties.Settings.Default.FileLoadFolder = Path.GetDirectoryName(filename);
 				Properties.Settings.Default.CalTabFilename = filename;
 
 				PowerCalTable.LoadFromFile(filename);
@@ -407,7 +407,7 @@ namespace BravaTor
 			CalPdPage_SaveGridToTable(CalPdPage_PdCalTable);
 			CalPdPage_SelectedDevice.SaveCalPfoDACTable(CalPdPage_PdCalTable);
 
-			CalCommitForm Com = new CalCommitForm(CalPdPage_SelectedDevice)
+			CalCommitForm Com = new CalCommitForm(CalPdPage_SelectedDevice, null)
 			{
 				CalCommitSection = "4"
 			};

@@ -140,6 +140,11 @@ namespace BravaTor
             // In Stingray mode the title uses a fixed name; otherwise it uses the assembly's
             // product name.
             Text = (Program.SelectStingrayMode ? "BravaTor" : AboutBox.AssemblyProduct) + " Version " + AboutBox.AssemblyVersion;
+
+            // Mono records the thread that owns the form only once the form's handle exists, and
+            // until then runs Invoke on the calling thread. The handle is made here, before Load
+            // starts the refresh thread, so that thread's Invoke calls run on this thread.
+            CreateHandle();
         }
 
         /// <summary>
@@ -841,6 +846,14 @@ namespace BravaTor
         /// <param name="device"></param>
         private void DiscoverDemoDevice(string device)
         {
+            // The text names a serial port. The device there is probed and connected as a scan
+            // would do it, so a port the scan does not list still gets its device. An empty entry
+            // does nothing.
+            if (device.Length > 0)
+            {
+                Serial_Detector detector = TheDeviceList.SerialCommPortDetector;
+                detector.ConnectDevice(detector.OpenNewDevice(device));
+            }
         }
         #endregion
 

@@ -417,7 +417,7 @@ namespace BravaTor
 			                        && this.SelectedLaser is IOperatingModeReadWrite;
 
 			this.CurrentSlider.MinValue = this.CurrentSlider.ThresholdCold = this.PowerSlider.MinValue = this.PowerSlider.ThresholdCold = 0.0f;
-			this.CurrentSlider.ThresholdWarm =  this.CurrentSlider.ThresholdHot = SafeAccess.Real("DiodeCurrentThresholdRed", ()=> this.SelectedLaser.DiodeCurrentThresholdRed);
+			this.CurrentSlider.ThresholdWarm =  this.CurrentSlider.ThresholdHot = SafeAccess.Real("DiodeCurrentThresholdRed", ()=> this.SelectedLaser.DiodeCurrentThresholdRed_AsReal_mA);
 			this.CurrentSlider.TickLargeFrequency = this.SelectedLaser.DiodeCurrentGraphTickLargeFrequency;
 			this.CurrentSlider.MaxValue = (float) this.SelectedLaser.DiodeCurrentGraphMaximum;
 

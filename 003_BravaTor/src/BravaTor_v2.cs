@@ -340,6 +340,8 @@ namespace BravaTor
 
         private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (TerminalTabSelectedDevice == null)
+                return;
             var saveFileDialog =
                 new SaveFileDialog
                 {

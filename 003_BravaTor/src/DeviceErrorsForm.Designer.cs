@@ -56,9 +56,7 @@ namespace BravaTor
 			// 
 			// suspendTImersToolStripMenuItem
 			// 
-			this.suspendTImersToolStripMenuItem.Checked = true;
 			this.suspendTImersToolStripMenuItem.CheckOnClick = true;
-			this.suspendTImersToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.suspendTImersToolStripMenuItem.Name = "suspendTImersToolStripMenuItem";
 			this.suspendTImersToolStripMenuItem.Size = new System.Drawing.Size(191, 22);
 			this.suspendTImersToolStripMenuItem.Text = "Suspend Timers";

@@ -164,6 +164,13 @@ public class DeviceListBoxItem {
     public void DrawItem(object sender, DrawItemEventArgs e) {
         Bounds                          = e.Bounds;
         CurrentGraphics                 = e.Graphics;
+        // First row: four icon cells from left to right, each ICON_WIDTH wide, then the nickname
+        // across the remaining width and down into the second row.
+        var point                       = Bounds.Location + new Size(1, 1);
+        OpenClosedIconBounds            = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
+        StartStopIconBounds             = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
+        StatusIconBounds                = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
+        DeviceTypeIconBounds            = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
         // The order must match the indices in GetToolTipText: 0 is the expand arrow, 1 start/stop,
         // 2 the status light, 3 the device type icon.
         ToolTipBounds                   = new Rectangle [] {
@@ -172,13 +179,6 @@ public class DeviceListBoxItem {
                                             ,StatusIconBounds
                                             ,DeviceTypeIconBounds
                                          };
-        // First row: four icon cells from left to right, each ICON_WIDTH wide, then the nickname
-        // across the remaining width and down into the second row.
-        var point                       = Bounds.Location + new Size(1, 1);
-        OpenClosedIconBounds            = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
-        StartStopIconBounds             = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
-        StatusIconBounds                = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
-        DeviceTypeIconBounds            = new Rectangle(point, ICON_IMAGE_SIZE); point.Offset(ICON_WIDTH, 0);
         NameBounds                      = new Rectangle(point, new Size(
                                              Bounds.Width-ICON_WIDTH*4
                                             ,1+ICON_HEIGHT+SMALL_FONT_HEIGHT

@@ -39,6 +39,8 @@ namespace BravaTor
             // Both calls must come before any window is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An exception left unhandled on the UI thread is shown, then the program exits.
+            Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
 
             // A second copy skips everything below and returns at once.
             if (EnsureSingleInstance.SingleInstance(Assembly.GetExecutingAssembly()))
@@ -133,7 +135,7 @@ namespace BravaTor
 
         static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            MessageBox.Show(e.ToString(), "App Exception");
+            MessageBox.Show(e.Exception.ToString(), "App Exception");
             Application.Exit();
         }
     }
