@@ -311,6 +311,17 @@ class LaserStandIn
                 if (u.Values.ContainsKey("SOUR:TEMP:DSET") && u.Get("SOUR:TEMP:APR").ToUpperInvariant() != "OFF")
                     return u.Get("SOUR:TEMP:DSET");
                 break;
+            case "CAL:VPDL":
+                // The photodiode ADC follows the emitted power and the gain DAC; the data file's
+                // value is the reading at its own gain and the nominal power.
+                double factoryGain, factoryReading;
+                if (!double.TryParse(u.Factory["CAL:GAIN:SET"], NumberStyles.Float, Inv, out factoryGain)
+                    || !double.TryParse(u.Factory["CAL:VPDL"], NumberStyles.Float, Inv, out factoryReading)
+                    || factoryGain <= 0 || Num(u, "SOUR:POW:NOM") <= 0)
+                    break;
+                double power = Emits(u) ? Num(u, "SOUR:POW:LEV:IMM:AMPL") : 0.0;
+                double reading = factoryReading * Num(u, "CAL:GAIN:SET") / factoryGain * power / Num(u, "SOUR:POW:NOM");
+                return ((int)Math.Min(32767, Math.Round(reading))).ToString(Inv);
             case "SYST:LOCK":
                 return InterlockOpen(u) ? "OFF" : "ON";
             case "SYST:INF:ENUM":
@@ -544,6 +555,8 @@ class LaserStandIn
             s |= 0x00000004;                                        // LaserReady
         if (u.Errors.Count > 0)
             s |= 0x00000040;                                        // LaserError
+        if (u.Setting("calibrated", "yes") == "yes")
+            s |= 0x00000080;                                        // LaserCalibrated
         if (now < u.CalibratingUntil)
             s |= 0x00000800;                                        // LaserCalibrating
         double limit;
