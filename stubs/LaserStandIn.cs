@@ -9,11 +9,13 @@
 // stubs/devices/<kind>.txt: "COMMAND=value" lines (the command head without unit suffix and
 // without '?') make up the commands the device knows; lower-case "key=value" lines are the rest
 // of its state (interlock, faults, hours limit, heads on a controller's ports).
-// Nothing here grants calibration mode or a security code: SYST:CAL:MODE? answers the data file.
+// Calibration mode is the device's own, password-protected state: SYST:CAL:MODE? always answers OFF,
+// and no data file, start value or command can change that, so calibration writes are refused.
 //
 // Build: mcs -out:stubs/LaserStandIn.exe stubs/LaserStandIn.cs
 // Run:   mono stubs/LaserStandIn.exe <lx|sr|mini|multi|foreign> <far end of the pty pair> [key=value ...]
-//        (extra key=value arguments replace start values; "2:KEY=value" for the head on port 2)
+//        (extra key=value arguments replace start values; "2:KEY=value" for the head on port 2;
+//        SYST:CAL:MODE is refused)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,7 +28,7 @@ class Unit
     public int Number;                  // 0 = the device itself, 1..6 = a head on a controller port
     public Unit Controller;             // the controller a head sits on, else null
     public Dictionary<string, string> Factory = new Dictionary<string, string>();  // data file
-    public Dictionary<string, string> PowerOn;  // factory values plus committed calibration
+    public Dictionary<string, string> PowerOn;  // factory values plus start values
     public Dictionary<string, string> Values;   // current values
     public Dictionary<string, string> Settings = new Dictionary<string, string>();
     public Queue<int> Errors = new Queue<int>();
@@ -77,22 +79,19 @@ class LaserStandIn
     // Values the device measures or reports but does not take from a set command.
     static readonly string[] ReadOnly =
     {
-        "*IDN", "SYST:CAL:MODE", "SOUR:POW:LEVEL", "SOUR:POW:CURR", "SOUR:TEMP:BAS", "SOUR:TEMP:DIOD",
+        "*IDN", "SOUR:POW:LEVEL", "SOUR:POW:CURR", "SOUR:TEMP:BAS", "SOUR:TEMP:DIOD",
         "SOUR:TEMP:INT", "SYST:DIOD:HOUR", "SYST:HOUR", "SYST:CYCLES", "SYST:NOIS", "SYST:LOCK",
         "CAL:TEST:CODE", "CAL:VOLT:DIOD", "CAL:VOLT:CATH", "CAL:PLUT:PHOT", "CAL:AMOD:CFG:MIXCC",
         "CAL:AMOD:CFO:DIGSOC", "CAL:AMOD:CFO:MIXCC", "CAL:AMOD:CFO:MIXSOC", "CAL:AMOD:CFO:ANALOC",
     };
     static readonly string[] SettableInfo = { "SYST:INF:NICK", "SYST:INF:USER", "SYST:INF:WAV", "SYST:INF:CDATE", "SYST:INF:AMOD:TYPE" };
 
-    // Set commands that change the device's calibration: refused (ERR-203) outside calibration mode.
+    // Set commands that change the device's calibration: refused (ERR-203), as outside calibration mode.
     static readonly string[] Protected =
     {
         "CAL:", "ENG:", "SYST:INF:WAV", "SYST:INF:CDATE", "SOUR:POW:NOM", "SOUR:POW:LIM:", "SOUR:CURR:LIM:",
         "SOUR:TEMP:PROT:", "SOUR:TEMP:DSET", "SYST:CAL:MODE",
     };
-
-    // Commands whose first argument picks an entry: "X i,v..." / "X? i".
-    static readonly string[] Indexed = { "CAL:POW:TABLE", "CAL:POW:PFO", "CAL:CONT:AMOD:OFFSET", "ENG:GPIO" };
 
     static readonly Dictionary<int, Unit> Units = new Dictionary<int, Unit>();
     static Stream Output;
@@ -118,6 +117,11 @@ class LaserStandIn
             int eq = a.IndexOf('='), colon = a.IndexOf(':');
             int unit = 0;
             string key = a.Substring(0, eq);
+            if (key.ToUpperInvariant().EndsWith("SYST:CAL:MODE"))
+            {
+                Console.Error.WriteLine("SYST:CAL:MODE cannot be set: calibration mode is the device's own, password-protected state");
+                return 2;
+            }
             if (colon > 0 && colon < eq && int.TryParse(a.Substring(0, colon), out unit))
                 key = key.Substring(colon + 1);
             Unit u = Units[unit];
@@ -258,10 +262,11 @@ class LaserStandIn
         value = null;
         if (Actions.Contains(key))
             return -100;
-        if (key.StartsWith("ENG:") && !InCalibrationMode(u))
+        if (key.StartsWith("ENG:"))
             return -203;
         switch (key)
         {
+            case "SYST:CAL:MODE": value = "OFF"; return 0;
             case "SYST:STAT": value = Status(u).ToString("X8"); return 0;
             case "SYST:FAUL": value = Faults(u).ToString("X8"); return 0;
             case "SYST:ERR:NEXT":
@@ -360,13 +365,13 @@ class LaserStandIn
 
     static int Set(Unit u, string key, string args)
     {
+        if (Protected.Any(key.StartsWith))
+            return -203;
         bool known = u.Values.ContainsKey(key) || u.Values.Keys.Any(k => k.StartsWith(key + "#"));
         if (!known || key.StartsWith("SYST:STAT") || key.StartsWith("SYST:FAUL") || key.StartsWith("SYST:ERR"))
             return -100;
         if (ReadOnly.Contains(key) || (key.StartsWith("SYST:INF:") && !SettableInfo.Any(key.StartsWith)))
             return -100;
-        if (Protected.Any(key.StartsWith) && !InCalibrationMode(u))
-            return -203;
 
         DateTime now = DateTime.Now;
         switch (key)
@@ -416,15 +421,6 @@ class LaserStandIn
             case "SYST:CYCL:CLE":
                 u.Values["SYST:CYCLES"] = "0";
                 return 0;
-            case "CAL:COMMIT":
-                // Staged calibration becomes the power-on calibration; the device is busy a moment.
-                foreach (string k in u.Values.Keys.Where(k => Protected.Any(k.StartsWith)).ToList())
-                    u.PowerOn[k] = u.Values[k];
-                u.CalibratingUntil = now.AddSeconds(1);
-                return 0;
-            case "CAL:POW:AUT":
-                u.CalibratingUntil = now.AddSeconds(1);
-                return 0;
             case "SOUR:POW:CAL":
                 u.Values["SYST:INF:FCH"] = Hours(u).ToString("0.00", Inv);
                 u.CalibratingUntil = now.AddSeconds(2);
@@ -442,25 +438,6 @@ class LaserStandIn
         if (args.Length == 0)
             return -109;
 
-        // "X v C": a temperature, stored in Celsius.
-        string[] parts = args.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
-        Temperature.Scale scale;
-        if (key.Contains(":TEMP:") && parts.Length == 2 && Temperature.TryScale(parts[1], out scale))
-        {
-            float t;
-            if (!float.TryParse(parts[0], NumberStyles.Float, Inv, out t))
-                return -220;
-            u.Values[key] = Temperature.ToCelsius(t, scale).ToString("0.00", Inv);
-            return 0;
-        }
-        // "X i,v..." / "X i v": an entry of a table.
-        if (Indexed.Contains(key) && parts.Length >= 2)
-        {
-            string entry = key + "#" + parts[0];
-            if (!u.Values.ContainsKey(entry))
-                return -220;
-            return Put(u, entry, string.Join(",", parts.Skip(1)));
-        }
         return Put(u, key, args);
     }
 
@@ -599,11 +576,6 @@ class LaserStandIn
         return false;
     }
 
-    static bool InCalibrationMode(Unit u)
-    {
-        return u.Get("SYST:CAL:MODE").ToUpperInvariant() == "ON";
-    }
-
     static bool Emits(Unit u)
     {
         return u.Emitting && DateTime.Now >= u.CdrhUntil;
@@ -648,17 +620,6 @@ static class Temperature
             case Scale.K: return c + 273.15;
             case Scale.R: return (c + 273.15) * 9 / 5;
             default: return c;
-        }
-    }
-
-    public static double ToCelsius(double t, Scale s)
-    {
-        switch (s)
-        {
-            case Scale.F: return (t - 32) * 5 / 9;
-            case Scale.K: return t - 273.15;
-            case Scale.R: return t * 5 / 9 - 273.15;
-            default: return t;
         }
     }
 }

@@ -69,6 +69,7 @@ namespace BravaTor.Tests
         {
             global::BravaTor.BravaTor main; FakeLaserComm comm;
             var grid = LoadedGrid(out main, out comm);
+            comm.Values["SYST:CAL:MODE"] = "ON";
             grid[2, Row(grid, "Diode Set Point Temperature")].Value = "30.5";   // CellValueChanged marks it
             comm.Sent.Clear();
             var answer = Ui.Clicks("SavePersistentSettingsForm", "buttonSave");

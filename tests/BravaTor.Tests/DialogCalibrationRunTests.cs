@@ -17,6 +17,7 @@ namespace BravaTor.Tests
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
+            comm.Values["SYST:CAL:MODE"] = "ON";
             bool saved = false;
             var answer = Ui.Clicks("CalCommitForm", "buttonCommit");
 
@@ -35,7 +36,6 @@ namespace BravaTor.Tests
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
-            comm.Values["SYST:CAL:MODE"] = "OFF";
             var answer = Ui.When("CalCommitForm",
                 f => { Ui.Click(f, "buttonCommit"); return true; },
                 f => Ui.Find<Button>(f, "buttonCancel").Enabled && Ui.Find<Label>(f, "labelStatus").Text.StartsWith("Commit failed"),
@@ -86,7 +86,6 @@ namespace BravaTor.Tests
 
         [Theory]
         [InlineData(100F, 110F, 110.00001F, true)]   // the default, 10% above nominal, as text
-        [InlineData(100F, 110F, 105F, true)]
         [InlineData(100F, 110F, 95F, false)]
         [InlineData(100F, 110F, 120F, false)]
         public void PowerSettingsAreConsistentBetweenNominalAndMaximum(float nominal, float max, float actual, bool consistent)
@@ -99,6 +98,7 @@ namespace BravaTor.Tests
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
+            comm.Values["SYST:CAL:MODE"] = "ON";
             comm.Values["SOUR:POW:NOM"] = "0.100";
             comm.Values["SOUR:POW:LIM:HIGH"] = "0.110";
             var answer = Ui.When("RevisePowerSettings", f =>

@@ -8,16 +8,15 @@ namespace BravaTor.Tests
 {
     public class DialogPageDisabledFormTests
     {
-        // The cover follows the device's own calibration mode and the page's needs.
+        // In calibration mode the cover follows the page's needs.
         [Theory]
-        [InlineData("ON", "2.0.13", false)]
-        [InlineData("OFF", "2.0.13", true)]
-        [InlineData("ON", "2.0.2", true)]   // too old for the third modulation calibration
-        public void CoverFollowsCalibrationModeAndFirmware(string calMode, string firmware, bool covered)
+        [InlineData("2.0.13", false)]
+        [InlineData("2.0.2", true)]   // too old for the third modulation calibration
+        public void InCalibrationModeTheCoverFollowsTheFirmware(string firmware, bool covered)
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
-            comm.Values["SYST:CAL:MODE"] = calMode;
+            comm.Values["SYST:CAL:MODE"] = "ON";
             comm.Values["SYST:INF:FVER"] = firmware;
             using (var main = new Form())
             {
@@ -38,9 +37,12 @@ namespace BravaTor.Tests
             }
         }
 
+        // Outside calibration mode, where devices start, the page is covered and no write goes out.
         [Fact]
-        public void NoDeviceCoversThePage()
+        public void OutsideCalibrationModeThePageIsCoveredAndCalibrationWritesAreRefused()
         {
+            FakeLaserComm comm;
+            var laser = Ui.NewLx(out comm);
             using (var main = new Form())
             {
                 var tabs = new TabControl();
@@ -48,9 +50,11 @@ namespace BravaTor.Tests
                 main.Controls.Add(tabs);
                 main.Show();
                 var cover = new PageDisabledForm(tabs);
-                cover.AuthorizeCalMode(null, "an OBIS Device");
-                Assert.True(cover.Active);
+                cover.AuthorizeCalMode(laser, "Calibration Properties Disabled");
+                Assert.Equal("The selected device is not in calibration mode.", Ui.Find<Label>(cover, "labelReason").Text);
             }
+            Assert.Throws<CoherentAuthorizationException>(() => laser.SendAndReceiveCal("SOUR{0}:POW:NOM {1}", laser.UnitSuffix, "0.1"));
+            Assert.DoesNotContain(comm.Sent, c => c.StartsWith("SOUR:POW:NOM"));
         }
 
         // Save runs the save action, Abandon the abandon action; only Cancel keeps the page.

@@ -20,7 +20,7 @@ namespace BravaTor.Tests
         public readonly List<string> Sent = new List<string>();
         public readonly Dictionary<string, string> Values = new Dictionary<string, string>
         {
-            { "SYST:INF:FVER", "2.0.13" }, { "SYST:CAL:MODE", "ON" }, { "SYST:INF:NICK", "Fake" },
+            { "SYST:INF:FVER", "2.0.13" }, { "SYST:CAL:MODE", "OFF" }, { "SYST:INF:NICK", "Fake" },
             { "SYST:STAT", "00000000" }, { "SYST:FAUL", "00000000" },
         };
         readonly Queue<string> Lines = new Queue<string>();

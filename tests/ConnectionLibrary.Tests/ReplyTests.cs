@@ -35,14 +35,11 @@ namespace ConnectionLibrary.Tests
         public void OkAndCalibrationWritesNeedTheirReplies()
         {
             var comm = new FakeComm();
-            comm.Values["SYST1:CAL:MODE?"] = "OFF";
             var head = new Device(comm, 1);
 
-            // a set answered by an error throws; a calibration write is not sent outside cal mode
+            // a set answered by an error throws (outside cal mode: DialogPageDisabledFormTests)
             comm.Reply("SYST1:CDRH ON", "ERR-203").Reply("SYST1:CDRH ON", "ERR-203");
             Assert.ThrowsAny<RenvoLix>(() => head.SendAndReceiveOK("SYST{0}:CDRH {1}", head.UnitSuffix, "ON"));
-            Assert.Throws<CoherentAuthorizationException>(() => head.SendAndReceiveCal("SOUR{0}:POW:NOM {1}", head.UnitSuffix, "0.1"));
-            Assert.DoesNotContain("SOUR1:POW:NOM 0.1", comm.Sent);
 
             comm.Values["SYST1:CAL:MODE?"] = "ON";
             Assert.True(head.CalibrationMode);
