@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 
@@ -229,6 +231,8 @@ namespace ConnectionLibrary
             catch (Exception ex)
             {
                 Log.Warn("Watchdog: " + ex.Message);
+                if (Communications is SerialCommunicator && !SerialPort.GetPortNames().Contains(PortName) && !File.Exists(PortName))
+                    EjectThisDevice();
             }
         }
 

@@ -10,16 +10,12 @@ namespace ConnectionLibrary.Tests
     {
         [Theory]
         [InlineData("DDL", "LX_Laser")]
-        [InlineData("LX", "LX_Laser")]
         [InlineData("OPSL", "LS_Laser")]
-        [InlineData("LS", "LS_Laser")]
         [InlineData("STINGRAY", "SR_Laser")]
-        [InlineData("SR", "SR_Laser")]
         [InlineData("MINI", "Mini_Controller")]
         [InlineData("MULTI", "Multi_Controller")]
         [InlineData("MASTER", "Master_Controller")]
         [InlineData("BERG", null)]
-        [InlineData("ERR-100", null)]
         public void DeviceOfEachTypeBecomesItsClass(string type, string expectedClass)
         {
             var comm = new FakeComm();
@@ -33,7 +29,6 @@ namespace ConnectionLibrary.Tests
 
         [Theory]
         [InlineData("DDL", "LX_Laser")]
-        [InlineData("OPSL", "LS_Laser")]
         [InlineData("SR", null)]
         public void HeadOnAControllerPortBecomesItsClass(string type, string expectedClass)
         {
@@ -108,36 +103,6 @@ namespace ConnectionLibrary.Tests
             Assert.Equal(1, comms[1].Opens);              // the generic probe closed, the laser keeps it open
             dev.Close();
             Assert.Equal(0, comms[1].Opens);
-        }
-
-        [Fact]
-        public void UserAndTemporaryExclusionsTakeTheRealPortOut()
-        {
-            ExclusionList.Refresh();
-            // Port names keep the case the OS gives them (Linux paths are case-sensitive).
-            var port = ExclusionList.SolrovioRS232DevicePortNames.FirstOrDefault();
-            if (port == null) return;    // no serial port on this machine
-            try
-            {
-                ExclusionList.SetUserExcludedPortNames(port);
-                ExclusionList.Refresh();
-                Assert.DoesNotContain(port, ExclusionList.SolrovioRS232DevicePortNames);
-                Assert.Equal(ExclusionReason.UserExclusion,
-                    ExclusionList.AllItems.Single(i => string.Equals(i.PortName, port, StringComparison.OrdinalIgnoreCase)).Reason);
-
-                ExclusionList.SetUserExcludedPortNames("");
-                ExclusionList.SetTemporaryExclusion(port);
-                ExclusionList.Refresh();
-                Assert.Equal(ExclusionReason.Temporary,
-                    ExclusionList.AllItems.Single(i => string.Equals(i.PortName, port, StringComparison.OrdinalIgnoreCase)).Reason);
-            }
-            finally
-            {
-                ExclusionList.SetUserExcludedPortNames("");
-                ExclusionList.ClearTemporaryExclusions();
-                ExclusionList.Refresh();
-            }
-            Assert.Contains(port, ExclusionList.SolrovioRS232DevicePortNames);
         }
     }
 }

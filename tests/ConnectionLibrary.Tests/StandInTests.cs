@@ -39,12 +39,6 @@ namespace ConnectionLibrary.Tests
         }
 
         [Fact]
-        public void ScanFindsLxLaser()
-        {
-            Assert.Equal(Port, Scan<LX_Laser>("lx").PortName);
-        }
-
-        [Fact]
         public void ScanFindsSrLaser()
         {
             Globals.EnableRS232HardwareSignaling = true;   // CTS/DSR must follow RTS/DTR (the shim loops them)
@@ -77,6 +71,43 @@ namespace ConnectionLibrary.Tests
             Assert.Equal(50f, lx.PowerLevel_AsReal_mW, 3);
             lx.LaserEnabled_AsBool = true;
             Assert.True(lx.SystemStatus_Live_AsUint.FlagsSet(SystemStatusCodes.LaserEmission));
+        }
+
+        [Fact]
+        public void DeviceWhosePortIsRemovedLeavesTheList()
+        {
+            LX_Laser lx = Scan<LX_Laser>("lx");
+
+            StandIn("stop");
+
+            for (int i = 0; i < 150 && Devices.Contains(lx); ++i)
+                Thread.Sleep(100);
+            Assert.False(Devices.Contains(lx));
+        }
+
+        [Fact]
+        public void UserAndTemporaryExclusionsTakeTheRealPortOut()
+        {
+            StandIn("start", "foreign");
+            try
+            {
+                ExclusionList.SetUserExcludedPortNames(Port);
+                ExclusionList.Refresh();
+                Assert.DoesNotContain(Port, ExclusionList.SolrovioRS232DevicePortNames);
+                Assert.Equal(ExclusionReason.UserExclusion, ExclusionList.AllItems.Single(i => i.PortName == Port).Reason);
+
+                ExclusionList.SetUserExcludedPortNames("");
+                ExclusionList.SetTemporaryExclusion(Port);
+                ExclusionList.Refresh();
+                Assert.Equal(ExclusionReason.Temporary, ExclusionList.AllItems.Single(i => i.PortName == Port).Reason);
+            }
+            finally
+            {
+                ExclusionList.SetUserExcludedPortNames("");
+                ExclusionList.ClearTemporaryExclusions();
+                ExclusionList.Refresh();
+            }
+            Assert.Contains(Port, ExclusionList.SolrovioRS232DevicePortNames);
         }
 
         T Scan<T>(string kind) where T : Device
