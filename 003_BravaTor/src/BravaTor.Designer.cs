@@ -32,6 +32,7 @@ namespace BravaTor
             this.groupBoxDeviceHistory.TabStop = false;
             this.groupBoxDeviceHistory.Text = "Device History";
             this.textBoxUtilityPowerCycles.ContextMenuStrip = this.ClearHistory_ContextMenuStrip;
+            this.textBoxUtilityPowerCycles.ContextMenu = null;
             this.textBoxUtilityPowerCycles.Location = new Point(12, 16);
             this.textBoxUtilityPowerCycles.Name = "textBoxUtilityPowerCycles";
             this.textBoxUtilityPowerCycles.ReadOnly = true;
@@ -51,6 +52,7 @@ namespace BravaTor
             this.clearHistoryToolStripMenuItem.Text = "Clear";
             this.clearHistoryToolStripMenuItem.Click += new EventHandler(this.clearHistoryToolStripMenuItem_Click);
             this.textBoxUtilityDiodeHours.ContextMenuStrip = this.ClearHistory_ContextMenuStrip;
+            this.textBoxUtilityDiodeHours.ContextMenu = null;
             this.textBoxUtilityDiodeHours.Location = new Point(12, 62);
             this.textBoxUtilityDiodeHours.Name = "textBoxUtilityDiodeHours";
             this.textBoxUtilityDiodeHours.ReadOnly = true;
@@ -73,6 +75,7 @@ namespace BravaTor
             this.label9.Text = "System Hours";
             this.toolTipMain.SetToolTip((Control)this.label9, "Number of system hours of operation of selected device");
             this.textBoxUtilitySystemHours.ContextMenuStrip = this.ClearHistory_ContextMenuStrip;
+            this.textBoxUtilitySystemHours.ContextMenu = null;
             this.textBoxUtilitySystemHours.Location = new Point(12, 39);
             this.textBoxUtilitySystemHours.Name = "textBoxUtilitySystemHours";
             this.textBoxUtilitySystemHours.ReadOnly = true;

@@ -1431,6 +1431,7 @@ namespace BravaTor
             // 
             this.textTerminal.BackColor = System.Drawing.SystemColors.Window;
             this.textTerminal.ContextMenuStrip = this.TerminalPage_ContextMenu;
+            this.textTerminal.ContextMenu = null;
             this.textTerminal.Font = new System.Drawing.Font("Courier New", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.textTerminal.Location = new System.Drawing.Point(6, 32);
             this.textTerminal.Multiline = true;

@@ -36,6 +36,7 @@ namespace BravaTor
 			| System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.textBoxDeviceErrors.ContextMenuStrip = this.ErrorDialogcontextMenuStrip;
+			this.textBoxDeviceErrors.ContextMenu = null;
 			this.textBoxDeviceErrors.Location = new System.Drawing.Point(15, 12);
 			this.textBoxDeviceErrors.Multiline = true;
 			this.textBoxDeviceErrors.Name = "textBoxDeviceErrors";
