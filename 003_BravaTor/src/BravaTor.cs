@@ -908,21 +908,21 @@ namespace BravaTor
             if (systemStatus.FlagsSet(SystemStatusCodes.OperatorCtrl | SystemStatusCodes.AnyInterlock))
             {
                 // The checks run in rising priority and each later match overwrites the earlier
-                // one, so white beats green, green beats red, and red beats blue. For example, an
-                // interlock flag together with LaserReady shows white.
+                // one, so green beats white, white beats red, and red beats blue. For example, an
+                // interlock flag together with LaserReady shows white, and emission shows green.
                 statusImageIndex = DevStatusLightIndicies.RedOn;
-            }
-
-            // green:
-            if (systemStatus.FlagsSet(SystemStatusCodes.EmissionEnabled))
-            {
-                statusImageIndex = DevStatusLightIndicies.GreenOn;
             }
 
             // white:
             if (systemStatus.FlagsSet(SystemStatusCodes.LaserReady))
             {
                 statusImageIndex = DevStatusLightIndicies.WhiteOn;
+            }
+
+            // green:
+            if (systemStatus.FlagsSet(SystemStatusCodes.EmissionEnabled))
+            {
+                statusImageIndex = DevStatusLightIndicies.GreenOn;
             }
             // The enum value is used directly as an index into the status image list, so the enum
             // order and the image list order must match.
