@@ -401,7 +401,7 @@ namespace BravaTor
             try
             {
                 // Invoke blocks this thread until the UI thread has finished the refresh. When the
-                // form is closing or its handle is gone, the two exceptions below are swallowed.
+                // form is closing or its handle is gone, the exceptions below are swallowed.
                 Invoke((Action)RefreshStatusLightsAndBar);
             }
             catch (ObjectDisposedException) { /* expected when app begins closing while this thread is running */ }

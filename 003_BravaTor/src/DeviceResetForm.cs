@@ -20,8 +20,8 @@ namespace BravaTor
 			InitializeComponent();
 			Device = device;
 			string name = SafeAccess.String("Nickname", () => device.Nickname, "");
-			labelPrompt.Text = String.Format("Press Reset to restart {0} on {1}.  The device returns to its start-up settings and stops any emission.",
-				String.IsNullOrEmpty(name) ? device.ToString() : name, device.PortNameWithUnitSuffix);
+			labelPrompt.Text = String.Format("Press Reset to restart {0}.  The device returns to its start-up settings and stops any emission.",
+				String.IsNullOrEmpty(name) ? device.ToString() : name + " on " + device.PortNameWithUnitSuffix);
 		}
 
 		private void DeviceResetForm_FormClosing(object sender, FormClosingEventArgs e)

@@ -59,13 +59,14 @@ namespace BravaTor.Tests
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
+            var main = Ui.NewMainForm();
             using (var host = new Form())
             {
                 var listBox = new ListBox();
                 host.Controls.Add(listBox);
                 host.Show();
                 var item = new DeviceListBoxItem(listBox, laser);
-                item.ListBoxItem_ChangeNameHandler = (i, name) => i.Device.Nickname = name;
+                item.ListBoxItem_ChangeNameHandler = (i, name) => Ui.Call(main, "ListBoxItem_ChangeNameDelegate", i, name);
 
                 item.EditNickname();
                 var editor = listBox.Controls.OfType<InlineTextEditor>().Single();
@@ -107,12 +108,15 @@ namespace BravaTor.Tests
         {
             FakeLaserComm comm;
             var laser = Ui.NewLx(out comm);
+            laser.SystemFaults_Cached.Str = "00000010";     // I2C error
             var main = Ui.NewMainForm(laser);
 
-            Ui.Call(main, "showFaultPanelToolStripMenuItem_Click", null, System.EventArgs.Empty);
+            Ui.Field<ToolStripMenuItem>(main, "showFaultPanelToolStripMenuItem").PerformClick();
 
             var panel = Ui.Field<FaultsForm>(main, "TheFaultsForm");
             Assert.True(panel.Visible);
+            Assert.True(Ui.Field<TalreMex.IndicatorLight>(panel, "laserI2CFaultLight").Illuminated);
+            Assert.False(Ui.Field<TalreMex.IndicatorLight>(panel, "laserCurrentFaultLight").Illuminated);
             panel.Dispose();
         }
     }

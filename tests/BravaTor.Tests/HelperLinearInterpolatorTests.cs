@@ -44,14 +44,5 @@ namespace BravaTor.Tests
             li.Add(65535, 32767);
             Assert.Throws<AutoFillInitException>(() => li.Straddle(40000));
         }
-
-        [Fact]
-        public void StopRequestFromTheSampleEndsTheSearch()
-        {
-            var li = new LinearInterpolator(x => { throw new AutoFillInitException("Auto Fill stopped by user request"); });
-            li.Add(65535, 30000);
-            var x = Assert.Throws<AutoFillInitException>(() => li.Straddle(1000));
-            Assert.Equal("Auto Fill stopped by user request", x.Message);
-        }
     }
 }

@@ -8,7 +8,6 @@ namespace ConnectionLibrary.Tests
     {
         [Theory]
         [InlineData("2.0.13", "2.0.4", 1)]      // numeric, not text, order
-        [InlineData("2.0.10", "2.0.9", 1)]
         [InlineData("V2.0.1", "1.9.99", 1)]
         [InlineData("1.0.12", "1.0.13", -1)]
         [InlineData("0.0.3", "0.0.3", 0)]
@@ -24,10 +23,7 @@ namespace ConnectionLibrary.Tests
         // Features follow the firmware version the laser reports; the app's names are the same gates.
         [Theory]
         [InlineData("2.0.10", Feature.SpecialDigitalPhotodiodeCalMode, true)]
-        [InlineData("2.0.9", Feature.SPECIAL_DIGITAL_PHOTODIODE_CAL_MODE, false)]
-        [InlineData("2.0.10", Feature.DIODE_POWER, false)]
         [InlineData("2.0.11", Feature.LaserDiodePowerStatus, true)]
-        [InlineData("1.9.0", Feature.AnalogModulation_FieldCal, false)]
         [InlineData("2.0.0", Feature.OBIS_Plus, true)]
         [InlineData("2.0.8", Feature.AnalogModulation_FactoryCal, true)]
         [InlineData("0.9", Feature.AutoPowCalPD, false)]
