@@ -22,6 +22,11 @@ namespace TalreMex
             {
                 this.components.Dispose();
             }
+            if (disposing)
+            {
+                if (bgImage != null) bgImage.Dispose();
+                if (fgImage != null) fgImage.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -158,6 +163,7 @@ namespace TalreMex
                 Color effectiveForeColor = Enabled ? ForeColor : Color.Gray;
 
                 // Draw caption/title on vertical side
+                TextWidth = 0;
     		    if (Text != "")
     		    {
                     using (Brush foreBrush = new SolidBrush(effectiveForeColor))
@@ -207,9 +213,9 @@ namespace TalreMex
                     // When even large ticks are too dense, spacing starts at twice the large
                     // frequency and doubles until it covers one text line. Example: a span of 45
                     // tries 20, then 40, and settles on 80. Only this one tick set is drawn in
-                    // this branch.
+                    // this branch. A large frequency of 0 disables the ticks and labels here too.
                     labelFrequency = tickLargeFrequency * 2;
-                    while(deltaValueModifier > labelFrequency)
+                    while(labelFrequency > 0 && deltaValueModifier > labelFrequency)
                     {
                         labelFrequency *= 2;
                     }

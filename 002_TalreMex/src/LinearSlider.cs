@@ -165,9 +165,9 @@ namespace TalreMex
         }
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            // A press outside the arrow band starts no drag, but mouse-up still runs the change
-            // check.
-            IsTracking = InsideSlider(e.X, e.Y);
+            // A press outside the arrow band, or on a disabled slider, starts no drag, but mouse-up
+            // still runs the change check.
+            IsTracking = IsSliderEnabled && InsideSlider(e.X, e.Y);
             // Remember the value at press time so the change event fires only when the drag ends
             // on a different value.
             OriginalValue = SliderValue;

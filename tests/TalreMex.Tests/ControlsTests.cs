@@ -31,12 +31,14 @@ namespace TalreMex.Tests
         }
 
         [Theory]
-        [InlineData(60, 21.1f)]     // row 60 is 21.05, rounded by "{0:F1}"
-        [InlineData(-40, 50f)]      // dragged past the top: pinned at MaxValue
-        [InlineData(43, null)]      // press and release on the same value: no event
-        public void SliderDragRaisesValueChangedWithFormattedValue(int toY, float? expected)
+        [InlineData(60, 21.1f, true)]     // row 60 is 21.05, rounded by "{0:F1}"
+        [InlineData(-40, 50f, true)]      // dragged past the top: pinned at MaxValue
+        [InlineData(43, null, true)]      // press and release on the same value: no event
+        [InlineData(60, null, false)]     // a disabled slider does not move
+        public void SliderDragRaisesValueChangedWithFormattedValue(int toY, float? expected, bool enabled)
         {
             var s = NewSlider("{0:F1}");
+            s.SliderEnabled = enabled;
             float? got = null;
             s.ValueChanged += v => got = v;
             Drag(s, 43, toY);
@@ -51,7 +53,18 @@ namespace TalreMex.Tests
             var g = new KGraph { MaxValue = 65535, TickLargeFrequency = large, Value = 12000 };
             Assert.Equal(expected, g.Readout);
         }
-        class KGraph : LinearGraph { public string Readout { get { return ArrowText; } } }
+        class KGraph : LinearGraph
+        {
+            public string Readout { get { return ArrowText; } }
+            public void Build() { CreateBackground(); }
+        }
+
+        [Fact]
+        public void GraphWithLargeTicksDisabledDrawsItsBackground()
+        {
+            var g = new KGraph { Size = new Size(60, 110), MaxValue = 65535, TickLargeFrequency = 0 };
+            Assert.True(System.Threading.Tasks.Task.Run(() => g.Build()).Wait(10000));
+        }
 
         static Color Centre(Control c)
         {
