@@ -270,9 +270,7 @@ namespace BravaTor
             buttonUserFieldPowerCalibration.Enabled = RestoreFactoryCalButton.Enabled = false;
           }
         }
-        groupBoxDeviceHistory.Enabled = groupBoxSelectedTempScale.Enabled =
-          OptionCDRHEnabledCheckBox.Enabled = 
-          LaserIndicatorEnabledCheckBox.Enabled = true;
+        groupBoxDeviceHistory.Enabled = groupBoxSelectedTempScale.Enabled = true;
 
         {
           OBIS_Laser laser = SelectedLaser as OBIS_Laser;

@@ -87,7 +87,7 @@ namespace BravaTor
                         SelectedLaser.FirmwareVersion),
                         "Obsolete Firmware Version", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                groupBoxVoltageDAC.Enabled = groupBoxPowerDAC.Enabled = groupBoxAutomaticPowerCalibration.Enabled = groupBoxDiodeMeasurements.Enabled = buttonVoltCalEmissionStartStop.Enabled = true;
+                groupBoxVoltageDAC.Enabled = groupBoxPowerDAC.Enabled = groupBoxAutomaticPowerCalibration.Enabled = groupBoxDiodeMeasurements.Enabled = buttonVoltCalEmissionStartStop.Enabled = CommitCalButton.Enabled = true;
                 UpdateCalEmissionIndicators();
             }
             else

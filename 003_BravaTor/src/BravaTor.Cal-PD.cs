@@ -133,6 +133,7 @@ namespace BravaTor
 			// CalPdPage_DeInitialize only clears the calibration mode.
 			CalPdPage_SelectedDevice.SpecialDigitalPhotodiodeCalMode_AsBool = true;
 			SelectedLaser.LaserEnabled_AsBool = true;
+			SelectedLaser_IndicateEmissionStatus(CalPdPage_OnOffButton);
 
 			CalPdTab_PfoSlider.SliderValue = CalPdPage_SelectedDevice.CalAmodPowPfoDAC_AsInt;
 			// Upper limit for the Pfo slider: the DAC value that the power table gives for the red
@@ -256,11 +257,12 @@ namespace BravaTor
 
 			Invoke((Action<float>)CalPdPage_PfoSlider_ChangeValue, x);
 			// Reset comes after the samples are cleared, so a signal raised by readings taken
-			// before the DAC change cannot end the wait.
+			// before the DAC change cannot end the wait. A stop request sets the event too, so
+			// it ends the wait; one made before the Reset skips it.
 			CalPdPage_StableValueAvailable.Reset();
-			CalPdPage_StableValueAvailable.WaitOne();
+			if (!CalPdPage_AutoFill_Terminate)
+				CalPdPage_StableValueAvailable.WaitOne();
 
-			// The stop request is checked only after the wait returns.
 			if (CalPdPage_AutoFill_Terminate)
 				throw new AutoFillInitException("Auto Fill stopped by user request");
 
@@ -543,6 +545,7 @@ namespace BravaTor
 			if (CalPdPage_AutoFill_Active)
 			{
 				CalPdPage_AutoFill_Terminate = true;
+				CalPdPage_StableValueAvailable.Set();
 				CalPdPage_AutoFillSettingButton.Enabled = false;
 				return;
 			}
@@ -607,17 +610,17 @@ namespace BravaTor
 			}
 			else
 			{
-				// These unboxing casts require the previous row to hold int values; a blank string
-				// there throws InvalidCastException.
+				// The previous row's Pfo setting is the start. A row without a reading, as after a
+				// file load, is measured at that setting.
 				lastX = (int)CalPdPage_Grid[3, CalPdPage_CurIndex - 1].Value;
-				lastY = (int)CalPdPage_Grid[2, CalPdPage_CurIndex - 1].Value;
+				lastY = CalPdPage_Grid[2, CalPdPage_CurIndex - 1].Value as int? ?? CalPdPage_GetStableValue(lastX);
 			}
 
 			// On the last row in use, when index 2 or higher, the solution uses the two rows above
 			// and solves for y = 0 instead of searching for the target.
 			if (CalPdPage_CurIndex >= 2 && CalPdPage_CurIndex == CalPdPage_ItemCount - 1)
 			{
-				CalPdPage_Interpolator.Add((int)CalPdPage_Grid[3, CalPdPage_CurIndex - 2].Value, (int)CalPdPage_Grid[2, CalPdPage_CurIndex - 2].Value);
+				CalPdPage_Interpolator.Add((int)CalPdPage_Grid[3, CalPdPage_CurIndex - 2].Value, CalPdPage_Grid[2, CalPdPage_CurIndex - 2].Value as int? ?? CalPdPage_GetStableValue((int)CalPdPage_Grid[3, CalPdPage_CurIndex - 2].Value));
 				CalPdPage_Interpolator.Add(lastX, lastY);
 				CalPdPage_GetStableValue(CalPdPage_Interpolator.SolveForX(0));
 			}
@@ -636,6 +639,7 @@ namespace BravaTor
 			if (CalPdPage_AutoFill_Active)
 			{
 				CalPdPage_AutoFill_Terminate = true;
+				CalPdPage_StableValueAvailable.Set();
 				CalPdPage_AutoFillTableButton.Enabled = false;
 				return;
 			}

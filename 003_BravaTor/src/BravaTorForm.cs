@@ -657,8 +657,8 @@ namespace BravaTor
 						this.OpModeCombo.Items.Add(opMode);
 					}
 					// The current mode is added even when it is not in the supported list, so the
-					// combo can show it.
-					if (!OpModeCombo.Items.Contains(desiredOpmode))
+					// combo can show it. A laser that reports no mode adds nothing.
+					if (desiredOpmode != null && !OpModeCombo.Items.Contains(desiredOpmode))
 					{
 						OpModeCombo.Items.Add(desiredOpmode);
 					}

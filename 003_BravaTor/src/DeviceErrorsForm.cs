@@ -129,7 +129,9 @@ namespace BravaTor
 
 		private void CopyAllToClipboardMenuItem_Click(object sender, EventArgs e)
 		{
-			Clipboard.SetText(textBoxDeviceErrors.Text);
+			// SetText refuses an empty string, so an empty history leaves the clipboard as it is.
+			if (textBoxDeviceErrors.Text != "")
+				Clipboard.SetText(textBoxDeviceErrors.Text);
 		}
 		#endregion
 	}

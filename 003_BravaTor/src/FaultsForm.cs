@@ -54,8 +54,11 @@ namespace BravaTor
         {
             Properties.Settings.Default.FaultsFormOffset = ConnectionUtilityLibrary.FormHelper.SaveOffset(this, MainForm);
 
-            // Closing is cancelled so the form and its light states survive and can be shown
-            // again. The offset is saved on every close attempt.
+            // A user's close is cancelled so the form and its light states survive and can be
+            // shown again; any other close (application exit, owner closing) goes ahead. The
+            // offset is saved on every close attempt.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             this.Hide();
         }

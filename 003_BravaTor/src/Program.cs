@@ -127,9 +127,11 @@ namespace BravaTor
                 "BravaTor.Graphics.Logo_StingRay.jpg" : 
                 "BravaTor.Graphics.Logo Obicon.jpg";
 
+            // A bitmap needs its stream for its whole life, so the logo is a copy that does not.
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
+            using (Bitmap image = new Bitmap(stream))
             {
-                LogoImage = new Bitmap(stream);
+                LogoImage = new Bitmap(image);
             }
         }
 

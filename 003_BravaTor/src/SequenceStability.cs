@@ -32,11 +32,12 @@ public class SequenceStability {
     protected int AdjustIndex(int index) {
         int adjusted;
              if(index >= 0) { if(index >= Count ) throw new IndexOutOfRangeException();
-             adjusted  = (Index+index) % Length; }
+             // Indices count up from the oldest of the Count samples.
+             adjusted  = (Index-Count+1+index+Length) % Length; }
         else                { if(index < -Count) throw new IndexOutOfRangeException();
              // Negative indices count back from the newest. With Length 5 and Index 1, [-1] is
-             // slot 0 and [-2] is slot 4.
-             adjusted  = (Index+index+Length) % Length; }
+             // slot 1 and [-2] is slot 0.
+             adjusted  = (Index+1+index+Length) % Length; }
         return adjusted;
     }
     public int this[int index] {

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BravaTor;
 using ConnectionLibrary;
@@ -82,6 +84,75 @@ namespace BravaTor.Tests
             answer.Rethrow();
             Assert.Equal(DialogResult.OK, result);
             Assert.Contains(comm.Sent, c => c.StartsWith(string.Format(LX_Laser.AnalogModulationFieldRecalibration_SCPI, "")));
+        }
+
+        [Fact]
+        public void AutoPowerCalCommitComesBackForALaserThatFollowsADeviceWithout()
+        {
+            var main = Ui.NewMainForm(new Mini_Controller(new FakeLaserComm(), null));
+            var commit = Ui.Field<Button>(main, "CommitCalButton");
+            Ui.Call(main, "tabPageAutoPowerCal_Initialize");
+            Assert.False(commit.Enabled);
+
+            FakeLaserComm comm;
+            Ui.Select(main, Ui.NewLx(out comm));
+            comm.Values["CAL:CURR"] = "0.5";
+            Ui.Call(main, "tabPageAutoPowerCal_Initialize");
+
+            Assert.True(commit.Enabled);
+        }
+
+        /// <summary>
+        /// The Cal PD Table page shown for a laser in calibration mode whose status, once read,
+        /// says it emits.
+        /// </summary>
+        static global::BravaTor.BravaTor CalPdPage(out FakeLaserComm comm)
+        {
+            var laser = Ui.NewLx(out comm);
+            comm.Values["SYST:CAL:MODE"] = "ON";
+            comm.Values["SYST:STAT"] = "00000006";
+            comm.Values["CAL:POW:PFO"] = "30000";
+            comm.Values["CAL:CURR"] = "0.5";
+            var main = Ui.NewMainForm(laser);
+            GC.KeepAlive(main.Handle);   // the auto fill worker Invokes on the form
+            Ui.Call(main, "CalPdPage_Initialize");
+            return main;
+        }
+
+        [Fact]
+        public void CalPdPageShowsTheEmissionItSwitchesOn()
+        {
+            FakeLaserComm comm;
+            var main = CalPdPage(out comm);
+
+            Assert.Contains("SOUR:AM:STATE ON", comm.Sent);
+            Assert.Equal("Stop", Ui.Field<Button>(main, "CalPdPage_OnOffButton").Text);
+        }
+
+        // No readings come, so they never settle. Row 1 starts from row 0, which has a Pfo value
+        // but no reading, as after a file load.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void StopEndsAnAutoFillWhoseReadingsNeverSettle(int row)
+        {
+            FakeLaserComm comm;
+            var main = CalPdPage(out comm);
+            typeof(global::BravaTor.BravaTor).GetField("CalPdPage_CurIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, row);
+            var button = Ui.Field<Button>(main, "CalPdPage_AutoFillSettingButton");
+
+            Ui.Call(main, "CalPdPage_AutoFillSettingButton_Click", button, EventArgs.Empty);
+            Pump(DateTime.Now.AddMilliseconds(300), () => false);
+            Ui.Call(main, "CalPdPage_AutoFillSettingButton_Click", button, EventArgs.Empty);
+            Pump(DateTime.Now.AddSeconds(5), () => button.Text == "Auto Fill Setting");
+
+            Assert.Equal("Auto Fill stopped by user request", Ui.Field<TextBox>(main, "CalPdPage_StatusTextbox").Text);
+        }
+
+        static void Pump(DateTime until, Func<bool> done)
+        {
+            while (!done() && DateTime.Now < until)
+                Application.DoEvents();
         }
 
         [Theory]

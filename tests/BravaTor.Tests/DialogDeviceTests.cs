@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -100,6 +101,61 @@ namespace BravaTor.Tests
                     Assert.Null(dlg.Result);
                 else
                     Assert.Equal(celsius.Value, dlg.Result.ToCelsius().Value, 3);
+            }
+        }
+
+        [Fact]
+        public void PreferencesLeaveTheOptionsADeviceLacksDisabled()
+        {
+            var main = Ui.NewMainForm(new Mini_Controller(new FakeLaserComm(), null));
+
+            Ui.Call(main, "PreferencesPage_Initialize");
+
+            Assert.False(Ui.Field<CheckBox>(main, "OptionCDRHEnabledCheckBox").Enabled);
+            Assert.False(Ui.Field<CheckBox>(main, "LaserIndicatorEnabledCheckBox").Enabled);
+        }
+
+        class NoModeLaser : LX_Laser
+        {
+            public NoModeLaser() : base(new FakeLaserComm()) { }
+            public override OperatingModeTuple OperatingMode_AsTuple { get { return null; } set { } }
+        }
+
+        [Fact]
+        public void OperatingModeListTakesALaserThatReportsNoMode()
+        {
+            var main = Ui.NewMainForm(new NoModeLaser());
+
+            Ui.Call(main, "OpModeCombo_Initialize");
+
+            var combo = Ui.Field<ComboBox>(main, "OpModeCombo");
+            Assert.NotEmpty(combo.Items);
+            Assert.Null(combo.SelectedItem);
+        }
+
+        [Fact]
+        public void CopyAllToClipboardTakesAnEmptyErrorHistory()
+        {
+            using (var errors = new DeviceErrorsForm(Ui.NewMainForm()))
+                Ui.Call(errors, "CopyAllToClipboardMenuItem_Click", null, EventArgs.Empty);
+        }
+
+        // A user's close hides the fault panel for the next showing; an application exit closes it.
+        [Theory]
+        [InlineData(CloseReason.UserClosing, true)]
+        [InlineData(CloseReason.ApplicationExitCall, false)]
+        public void FaultPanelHidesOnlyOnAUsersClose(CloseReason reason, bool hidden)
+        {
+            using (var main = new Form())
+            using (var panel = new FaultsForm(main))
+            {
+                panel.Show();
+                var e = new FormClosingEventArgs(reason, false);
+
+                Ui.Call(panel, "FaultsForm_FormClosing", panel, e);
+
+                Assert.Equal(hidden, e.Cancel);
+                Assert.Equal(hidden, !panel.Visible);
             }
         }
 

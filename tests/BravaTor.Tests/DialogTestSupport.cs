@@ -84,9 +84,14 @@ namespace BravaTor.Tests
         {
             var main = new global::BravaTor.BravaTor();
             if (selected != null)
-                typeof(global::BravaTor.BravaTor).GetField("DeviceNames_SelectedItem", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .SetValue(main, new DeviceListBoxItem(new ListBox(), selected));
+                Select(main, selected);
             return main;
+        }
+
+        public static void Select(global::BravaTor.BravaTor main, Device device)
+        {
+            typeof(global::BravaTor.BravaTor).GetField("DeviceNames_SelectedItem", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(main, new DeviceListBoxItem(new ListBox(), device));
         }
 
         public static object Call(object target, string method, params object[] args)

@@ -37,6 +37,21 @@ namespace BravaTor.Tests
             Assert.Equal(3000, li.SolveForX(900));
         }
 
+        // The auto fill's sample buffer: [0] is the oldest sample and [-1] the newest, before and
+        // after it wraps.
+        [Theory]
+        [InlineData(2, 1, 20)]
+        [InlineData(2, -2, 10)]
+        [InlineData(7, 0, 30)]
+        [InlineData(7, -1, 70)]
+        public void SampleBufferCountsFromTheOldestAndBackFromTheNewest(int adds, int index, int sample)
+        {
+            var samples = new SequenceStability(5);
+            for (int i = 1; i <= adds; i++)
+                samples.Add(i * 10);
+            Assert.Equal(sample, samples[index]);
+        }
+
         [Fact]
         public void TargetAboveTheFullScaleReadingCannotBeStraddled()
         {
