@@ -712,6 +712,7 @@ namespace BravaTor
                 = indicatorControllerStatusRemoteActive.Enabled
                 = indicatorControllerStatusError.Enabled
                 = indicatorControllerStatusFault.Enabled
+                = indicatorControllerStatusKeySwitchOpen.Enabled
                 = (SelectedMiniController == null ? false : true);
 
             groupBoxLaserStatus.Enabled = indicatorLightLaserStatusReady.Enabled = indicatorLightLaserStatusCDRH_Delay.Enabled
@@ -726,6 +727,7 @@ namespace BravaTor
                     = indicatorControllerStatusRemoteActive.Value
                     = indicatorControllerStatusError.Value
                     = indicatorControllerStatusFault.Value
+                    = indicatorControllerStatusKeySwitchOpen.Value
                     = 0;
             }
 

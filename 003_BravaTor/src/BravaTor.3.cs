@@ -477,7 +477,7 @@ namespace BravaTor
         // check the console setting; to show/supress warning
         if ((OptionCDRHEnabledCheckBox.Checked == false) && (Settings.Default.DisableCDRH_DelayWarningMessageDisabled == false))
         {
-          CDRH_DisableWarningForm CDRHwarning = new CDRH_DisableWarningForm();
+          using CDRH_DisableWarningForm CDRHwarning = new CDRH_DisableWarningForm();
           DialogResult isOK = CDRHwarning.ShowDialog();
           if (isOK == DialogResult.OK)
           {

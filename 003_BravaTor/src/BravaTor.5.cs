@@ -289,7 +289,7 @@ namespace BravaTor
             // When the settings are inconsistent, only the revision dialog runs. Calibration is
             // not started, and the user must press the button again with the revised actual power.
             if (!RevisePowerSettings.Consistent(nominalPower_mW, maximumPower_mW, actualPower_mW)) {
-                RevisePowerSettings revise = new RevisePowerSettings(PowCal_SelectedLaser, actualPower_mW);
+                using RevisePowerSettings revise = new RevisePowerSettings(PowCal_SelectedLaser, actualPower_mW);
 
                 revise.ShowDialog();
 
@@ -301,8 +301,8 @@ namespace BravaTor
                 // once the dialog closes.
                 SelectedLaser.SuspendPollingThread("Automatic Power Calibration");
                 TheRefreshThread.Suspend();
-                CalLaserForm calLaserForm = new CalLaserForm(PowCal_SelectedLaser, actualPower_mW);
-                calLaserForm.ShowDialog();
+                using (CalLaserForm calLaserForm = new CalLaserForm(PowCal_SelectedLaser, actualPower_mW))
+                    calLaserForm.ShowDialog();
                 TheRefreshThread.Resume();
                 SelectedLaser.ResumePollingThread("Automatic Power Calibration");
 

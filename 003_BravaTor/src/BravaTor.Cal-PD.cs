@@ -101,8 +101,9 @@ namespace BravaTor
 		/// </summary>
 		private void CalPdPage_Initialize()
 		{
-			// A new event is created on every call, because CalPdPage_DeInitialize closes the
-			// previous one.
+			// A new event is created on every call. Abandon and Commit call this without
+			// CalPdPage_DeInitialize, so the previous one is closed here too.
+			CalPdPage_StableValueAvailable?.Close();
 			CalPdPage_StableValueAvailable = new System.Threading.ManualResetEvent(false);
 			CalPdPage_ValueUpdate_Active = false;
 			CalPdPage_AutoFill_Active = false;

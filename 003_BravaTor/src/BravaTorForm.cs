@@ -20,8 +20,8 @@ namespace BravaTor
 		{
 			if (device == null)
 				return;
-			DeviceResetForm ResetForm = new DeviceResetForm(device);
-			ResetForm.ShowDialog();
+			using (DeviceResetForm ResetForm = new DeviceResetForm(device))
+				ResetForm.ShowDialog();
 		}
 
 		private void reScanDeviceListToolStripMenuItem_Click(object sender, EventArgs e)
@@ -620,7 +620,7 @@ namespace BravaTor
 			IAccessDiodeTemperatureSetPoint setPointLaser = this.SelectedLaser as IAccessDiodeTemperatureSetPoint;
 			if (setPointLaser != null)
 			{
-				EnterDiodeSetpoint dlg = new EnterDiodeSetpoint();
+				using EnterDiodeSetpoint dlg = new EnterDiodeSetpoint();
 				dlg.DiodeTemp = SafeAccess.Temp("DiodeTemperature",()=>setPointLaser.DiodeTemperature_AsTemp).ToStringEx();
 				dlg.SetPoint = SafeAccess.Temp("DiodeSetPointTemperature",()=>setPointLaser.DiodeSetPointTemperature_AsTemp).ToStringEx();
 				dlg.ShowDialog();

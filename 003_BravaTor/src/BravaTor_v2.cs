@@ -728,8 +728,8 @@ namespace BravaTor
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var box = new AboutBox();
-            box.ShowDialog();
+            using (var box = new AboutBox())
+                box.ShowDialog();
         }
 
         protected override void Dispose(bool disposing)

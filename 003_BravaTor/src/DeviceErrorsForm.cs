@@ -11,9 +11,9 @@ namespace BravaTor
 	{
 		protected BravaTor MainForm;
 		/// <summary>
-		/// Group 1 keeps the colon, e.g. "COM3:Overtemp" gives "COM3:" and "Overtemp".
+		/// Group 1 is the port without the colon, e.g. "COM3:Overtemp" gives "COM3" and "Overtemp".
 		/// </summary>
-		protected readonly Regex DevicePrefix = new Regex(@"^(com\d+:)(.*)$",RegexOptions.IgnoreCase);
+		protected readonly Regex DevicePrefix = new Regex(@"^(com\d+):(.*)$",RegexOptions.IgnoreCase);
 		public DeviceErrorsForm(BravaTor mainForm)
 		{
 			InitializeComponent();

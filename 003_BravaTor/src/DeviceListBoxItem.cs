@@ -210,12 +210,13 @@ public class DeviceListBoxItem {
         e.Graphics.SmoothingMode        = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
         e.DrawBackground();
         e.DrawFocusRectangle();
-        e.Graphics.DrawString(Device.Nickname, NAME_FONT, new SolidBrush(e.ForeColor), NameBounds);
+        var brush                       = new SolidBrush(e.ForeColor);
+        e.Graphics.DrawString(Device.Nickname, NAME_FONT, brush, NameBounds);
         { var text                      = Device.SystemTypePublicName;
             // A paired item adds its own type name after a "/".
             if(LaserControllerItem      != null) text += "/" + LaserControllerItem.Device.SystemTypePublicName;
             if(ControllerLaserItem      != null) text += "/" + ControllerLaserItem.Device.SystemTypePublicName;
-        e.Graphics.DrawString(text, SMALL_FONT, new SolidBrush(e.ForeColor), DeviceTypeNameBounds); }
+        e.Graphics.DrawString(text, SMALL_FONT, brush, DeviceTypeNameBounds); }
         // The arrow appears only for paired items. Lasers show Down when expanded and Right when
         // collapsed, and controllers always show Up.
         if(LaserControllerItem          != null ||
@@ -232,9 +233,10 @@ public class DeviceListBoxItem {
         e.Graphics.DrawImage(_DevStatusLightImage, StatusIconBounds);
         { var text                      = "";
             if(AsLaser                  != null) text = String.Format("{0}nm ", AsLaser.Wavelength);
-        e.Graphics.DrawString(text, SMALL_FONT, new SolidBrush(e.ForeColor), WavelengthBounds); }
-        e.Graphics.DrawString(Device.PortNameWithUnitSuffix, SMALL_FONT, new SolidBrush(e.ForeColor), PortNameBounds);
-        e.Graphics.DrawString(Device.SerialNumber, SMALL_FONT, new SolidBrush(e.ForeColor), SerialNumberBounds);
+        e.Graphics.DrawString(text, SMALL_FONT, brush, WavelengthBounds); }
+        e.Graphics.DrawString(Device.PortNameWithUnitSuffix, SMALL_FONT, brush, PortNameBounds);
+        e.Graphics.DrawString(Device.SerialNumber, SMALL_FONT, brush, SerialNumberBounds);
+        brush.Dispose();
     }
 
     public bool HitTest(MouseEventArgs e) {

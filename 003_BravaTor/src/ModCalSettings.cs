@@ -128,11 +128,12 @@ namespace BravaTor
 		/// </summary>
 		public void RestoreDeviceSettings()
 		{
+			OperatingModeTuple opMode = null;
 			try
 			{
 				// The steps below switch the laser through four modulation modes, so the caller's
-				// mode is captured first and put back at the end.
-				var opMode = Laser.OperatingMode_AsTuple;		//< Get the current operating mode
+				// mode is captured first and put back at the end, also when a step fails.
+				opMode = Laser.OperatingMode_AsTuple;		//< Get the current operating mode
 
 				/// We expect that the non-idle, non-standby operating modes are available only in
 				/// 'simulator' mode, so we need to make this check to avoid generating protocol
@@ -168,6 +169,8 @@ namespace BravaTor
 			catch(Exception e)
 			{
 				ReportError("RestoreDeviceSettings", e);
+				if (opMode != null)
+					Laser.OperatingMode_AsTuple = opMode;
 			}
 		}
 		#endregion ----- save/restore state ---
