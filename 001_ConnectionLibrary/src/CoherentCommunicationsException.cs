@@ -7,7 +7,7 @@ namespace ConnectionLibrary
     public class CoherentAuthorizationException : RenvoLix
     {
         public CoherentAuthorizationException(string message, params object[] args)
-            : base(String.Format(message, args))
+            : base(message, args)
         {
         }
 
@@ -19,7 +19,7 @@ namespace ConnectionLibrary
     public class CoherentCommandException : RenvoLix
     {
         public CoherentCommandException(string message, params object[] args)
-            : base(string.Format(message, args))
+            : base(message, args)
         {
         }
     }
@@ -28,8 +28,7 @@ namespace ConnectionLibrary
     public class CoherentCommunicationsException : RenvoLix
     {
         /// <summary>
-        /// The template and arguments go to RenvoLix unformatted, unlike the sibling
-        /// classes that format first.
+        /// The template and arguments go to RenvoLix unformatted; RenvoLix formats them once.
         /// </summary>
         public CoherentCommunicationsException(string message, params object[] args)
             : base(message, args)
@@ -58,8 +57,7 @@ namespace ConnectionLibrary
     public class RenvoLixException : RenvoLix
     {
         /// <summary>
-        /// This field hides the inherited InnerException property, so code that reads the exception
-        /// as Exception sees the base value, not this field.
+        /// This field hides the inherited InnerException property; both hold the same exception.
         /// </summary>
         public Exception InnerException;
 
@@ -68,19 +66,18 @@ namespace ConnectionLibrary
         /// the end of args throws.
         /// </summary>
         public RenvoLixException(Exception inner, String message, params object[] args)
-            : base(String.Format(message, args))
+            : base(inner, message, args)
         {
 
             InnerException = inner;
         }
 
         /// <summary>
-        /// The text is formatted here and then formatted again by the other constructor with no
-        /// arguments, so a brace left in the first result makes String.Format throw. Inner is
-        /// always null on this path.
+        /// The template and arguments are formatted once, by RenvoLix. There is no inner exception
+        /// on this path.
         /// </summary>
         public RenvoLixException(String message, params object[] args)
-            : this(null, String.Format(message, args))
+            : this(null, message, args)
         {
 
         }

@@ -69,14 +69,15 @@ namespace ConnectionLibrary {
     //---------------------------------------------------------------------
 
     public virtual void Open() {
-      // Only the first of nested Opens touches the port. Log must already be set, because it is
-      // used here without a null check.
-      if (NestedOpens++ == 0) {
+      // Only the first of nested Opens touches the port, and it counts only once the port has
+      // opened. Log must already be set, because it is used here without a null check.
+      if (NestedOpens == 0) {
         Port.Open();
         // This is paired with ReRegisterForFinalize in Close, which runs before Dispose. Only the
         // outermost Open and Close reach them, so each suppress has one matching re-register.
         GC.SuppressFinalize(Port.BaseStream);
       }
+      ++NestedOpens;
       Log.Note($"Serial.Open: {NestedOpens} comm={GetHashCode():x8} port={Port.GetHashCode():x8}");
     }
 
@@ -239,7 +240,7 @@ namespace ConnectionLibrary {
           return Second;
         } else {
           string msg = $"{PortName}: ReadReply: Handshake error: First=\"{First}\" Second=\"{Second}\" state={ReaderState} cmd=\"{PreviousCommand}\"";
-          throw new CoherentHandshakeException(msg);
+          throw new CoherentHandshakeException("{0}", msg);
         }
       }
     }

@@ -395,37 +395,42 @@ namespace ConnectionLibrary
 
             System.Diagnostics.Stopwatch stopwatch = System.Diagnostics.Stopwatch.StartNew();
 
-            // Wait for the sub-device to present as missing
-            while ((SubdevicesEnumeration_AsInt & unitMask) != 0)
+            try
             {
-                // Both waits share one stopwatch, so together they take at most about 2.5 s; on
-                // timeout the code moves on without reporting an error.
-                if (stopwatch.ElapsedMilliseconds > 2500)
+                // Wait for the sub-device to present as missing
+                while ((SubdevicesEnumeration_AsInt & unitMask) != 0)
                 {
-                    break;
+                    // Both waits share one stopwatch, so together they take at most about 2.5 s; on
+                    // timeout the code moves on without reporting an error.
+                    if (stopwatch.ElapsedMilliseconds > 2500)
+                    {
+                        break;
+                    }
+
+                    System.Threading.Thread.Sleep(50);
                 }
 
-                System.Threading.Thread.Sleep(50);
-            }
-
-            // Now wait for the sub-device to come back online
-            while ((SubdevicesEnumeration_AsInt & unitMask) == 0)
-            {
-                if (stopwatch.ElapsedMilliseconds > 2500)
+                // Now wait for the sub-device to come back online
+                while ((SubdevicesEnumeration_AsInt & unitMask) == 0)
                 {
-                    break;
+                    if (stopwatch.ElapsedMilliseconds > 2500)
+                    {
+                        break;
+                    }
+
+                    System.Threading.Thread.Sleep(200);
                 }
-
-                System.Threading.Thread.Sleep(200);
             }
-
-            // reset polling
-            foreach (Device connected in ConnectedDevices)
+            finally
             {
-                // The reset head's polling is not resumed here; only the other heads are.
-                if (connected != laser)
+                // reset polling, even when a bitmask query throws
+                foreach (Device connected in ConnectedDevices)
                 {
-                    connected.ResumePollingThread("CoDevice Reset");
+                    // The reset head's polling is not resumed here; only the other heads are.
+                    if (connected != laser)
+                    {
+                        connected.ResumePollingThread("CoDevice Reset");
+                    }
                 }
             }
         }

@@ -195,13 +195,15 @@ namespace ConnectionLibrary
         {
             var list = new List<string[]>();
 
-            // The try encloses the whole loop, so one RenvoLix stops the listing and
-            // returns only the rows read before it.
-            try {
-                foreach (var property in GetCalibrationProperties(instance.FirmwareVersion_AsVersion))
+            // A failure on one property becomes "Error" in its row, so a single bad read never
+            // drops the rest of the list.
+            foreach (var property in GetCalibrationProperties(instance.FirmwareVersion_AsVersion))
+                try {
                     list.Add(new string[] { property.Title, property.GetValue(instance) });
 
-            } catch (RenvoLix) {}
+                } catch (RenvoLix) {
+                    list.Add(new string[] { property.Title, "Error" });
+                }
 
             return list.ToArray();
         }

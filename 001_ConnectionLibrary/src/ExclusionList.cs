@@ -8,8 +8,8 @@ namespace ConnectionLibrary
 {
     /// <summary>
     /// Tracks every known serial port by name (matched ignoring case) with a device type and an exclusion
-    /// reason. Refresh rebuilds the whole map under Lock, but the Set methods and AllItems touch it
-    /// without taking the lock.
+    /// reason. Refresh rebuilds the whole map under Lock, and AllItems copies it under Lock, but the
+    /// Set methods touch it without taking the lock.
     /// </summary>
     public static class ExclusionList
     {
@@ -156,15 +156,14 @@ namespace ConnectionLibrary
         #region item properties
 
         /// <summary>
-        /// Reads the live map without the lock and lazily. A concurrent Refresh swaps the map, so
-        /// callers may see the old set.
+        /// A copy taken under the lock, so a concurrent Refresh never shows a half-built map.
         /// </summary>
         public static IEnumerable<ExclusionListItem> AllItems
         {
             get
             {
-                foreach (var item in Exclusions.Values)
-                    yield return item;
+                lock (Lock)
+                    return Exclusions.Values.ToList();
             }
         }
 
@@ -239,14 +238,14 @@ namespace ConnectionLibrary
             UserExcludedPortNames = names;
         }
         /// <summary>
-        /// Takes a comma-separated list. Entries are not trimmed, so "COM1, COM2" stores " COM2"
-        /// with a leading space. Null or blank input clears the list.
+        /// Takes a comma-separated list. Entries are trimmed, so "COM1, COM2" stores "COM2".
+        /// Null or blank input clears the list.
         /// </summary>
         public static void SetUserExcludedPortNames(string names)
         {
             if (! WinCE_Glue.IsNullOrWhiteSpace(names))
             {
-                var n = names.Split(',');
+                var n = names.Split(',').Select(name => name.Trim());
                 SetUserExcludedPortNames(n.ToList());
             }
             else

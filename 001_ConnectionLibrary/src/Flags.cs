@@ -253,7 +253,7 @@ namespace ConnectionLibrary
 
 			// Error is bad, on a device, it is paramount
 			if (status.FlagsSet(SystemStatusCodes.LaserFaultFlags) || faults != 0)
-				return new PrimaryIndicator(FaultCodeName(faults), "Reset", 4, true, true);
+				return new PrimaryIndicator(FaultCodeName(faults) ?? StatusCodeName(status & (uint)SystemStatusCodes.LaserFaultFlags), "Reset", 4, true, true);
 			// now CDRH
 			if (status.FlagsSet(SystemStatusCodes.CDRH_Delay))
 				return PI_CDRH;

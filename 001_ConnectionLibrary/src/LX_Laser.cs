@@ -233,28 +233,33 @@ namespace ConnectionLibrary
 
             try
             {
-                // A timeout here is expected while the head writes its calibration, so it is
-                // swallowed. Any other exception propagates and skips the restore steps below,
-                // leaving polling suspended and timeouts disabled.
-                SendAndReceiveCal("CAL{0}:COMMIT {1}", UnitSuffix, section);
-            }
-            catch (TimeoutException)
-            {
-                // Don't worry about the timeout
-            }
+                try
+                {
+                    // A timeout here is expected while the head writes its calibration, so it is
+                    // swallowed. Any other exception propagates; the finally below still restores
+                    // polling and timeouts.
+                    SendAndReceiveCal("CAL{0}:COMMIT {1}", UnitSuffix, section);
+                }
+                catch (TimeoutException)
+                {
+                    // Don't worry about the timeout
+                }
 
-            // Only firmware with NewCommitMods reports the in-progress bit this method waits on.
-            // Older firmware returns as soon as the command is sent, and the wait result is not
-            // checked here.
-            if (Implements(Feature.NewCommitMods))
-            {
-                WaitCalibrationComplete(10);
+                // Only firmware with NewCommitMods reports the in-progress bit this method waits on.
+                // Older firmware returns as soon as the command is sent. A wait that times out or
+                // ends with the calibration fault bit set throws, so callers see the failure.
+                if (Implements(Feature.NewCommitMods) && !WaitCalibrationComplete(10))
+                {
+                    throw new CoherentCommandException("{0}: calibration commit did not complete", PortNameWithUnitSuffix);
+                }
             }
-
-            // Restored in the reverse order they were disabled; these lines must run on every
-            // normal path out of the method.
-            if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
-            ResumePollingThread("Cal Commit", false);
+            finally
+            {
+                // Restored in the reverse order they were disabled, on every path out of the
+                // method.
+                if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
+                ResumePollingThread("Cal Commit", false);
+            }
         }
 
         /// <summary>
@@ -596,11 +601,16 @@ public void SetDiodeSetPointTemperature(string temp, Temperature.Scale scale)
         {
             SuspendPollingThread("Power Calibration");
             // Automatic calibration can run for up to AUTO_CAL_TIMEOUT (240 s), so the
-            // long-timeout overload is used while polling is suspended. If this call throws,
-            // ResumePollingThread is never reached.
-            string result = SendAndReceive(AUTO_CAL_TIMEOUT, "CAL{0}:POW:AUT {1}", UnitSuffix, value);
-            ResumePollingThread("Power Calibration");
-            return result;
+            // long-timeout overload is used while polling is suspended. Polling resumes even if
+            // this call throws.
+            try
+            {
+                return SendAndReceive(AUTO_CAL_TIMEOUT, "CAL{0}:POW:AUT {1}", UnitSuffix, value);
+            }
+            finally
+            {
+                ResumePollingThread("Power Calibration");
+            }
         }
 
         /// <summary>
@@ -1242,10 +1252,17 @@ public void SetDiodeSetPointTemperature(string temp, Temperature.Scale scale)
                 return false; // Error means command was not accepted.
             }
 
-            // The wait is sized from the low modulation index; see EstimatedFieldCalTime.
-            bool cal_result = WaitCalibrationComplete(EstimatedFieldCalTime);
-            
-            if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
+            // The wait is sized from the low modulation index; see EstimatedFieldCalTime. Timeouts
+            // are re-enabled even if the wait or that read throws.
+            bool cal_result;
+            try
+            {
+                cal_result = WaitCalibrationComplete(EstimatedFieldCalTime);
+            }
+            finally
+            {
+                if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
+            }
             return cal_result;
         }
 
@@ -1280,21 +1297,27 @@ public void SetDiodeSetPointTemperature(string temp, Temperature.Scale scale)
 
                 try
                 {
-                    // The restore may not answer in time, so a timeout is ignored and completion
-                    // is detected through the status bit instead.
-                    SendAndReceive(LX_Laser.RestoreFactoryCalibration_SCPI, UnitSuffix);
+                    try
+                    {
+                        // The restore may not answer in time, so a timeout is ignored and
+                        // completion is detected through the status bit instead.
+                        SendAndReceive(LX_Laser.RestoreFactoryCalibration_SCPI, UnitSuffix);
+                    }
+                    catch (TimeoutException)
+                    {
+                        // Don't worry about the timeout
+                    }
+
+                    // A 4 s timeout allows up to 8 s of polling. The pass or fail result is
+                    // discarded, so callers cannot tell whether the restore completed.
+                    WaitCalibrationComplete(4);
                 }
-                catch (TimeoutException)
+                finally
                 {
-                    // Don't worry about the timeout
+                    // Restored on every path out, even when the restore or the wait throws.
+                    if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
+                    ResumePollingThread("Restore Factory Cal");
                 }
-
-                // A 4 s timeout allows up to 8 s of polling. The pass or fail result is discarded,
-                // so callers cannot tell whether the restore completed.
-                WaitCalibrationComplete(4);
-
-                if (cte != null) { cte.CommunicationsTimeoutEnable_AsBool = true; }
-                ResumePollingThread("Restore Factory Cal");
             }
         }
         #endregion

@@ -169,9 +169,10 @@ namespace ConnectionLibrary
                 catch (Exception ex)
                 {
                     ReportError("Ignoring exception setting Laser's Operating Mode: {0}", ex.Message);
+                    // The cache is cleared, so the getter asks the laser which mode it is in.
+                    OperatingMode_AsTuple_Cached = null;
+                    return;
                 }
-                // The cache is updated even when the command fails, so it may no longer match the
-                // laser.
                 OperatingMode_AsTuple_Cached = value;
             }
         }

@@ -31,6 +31,7 @@ namespace ConnectionLibrary
         protected string StartTimestamp;
         protected StringBuilder Log { get; set; }      // circular cache for log text
         protected StreamWriter Writer { get; set; }
+        readonly object WriterLock = new object();     // Write, Flush and CloseFile take turns
         protected int LineCounter = 0;
 
         //
@@ -139,13 +140,16 @@ namespace ConnectionLibrary
 
         protected virtual void CloseFile()
         {
-            if (Writer != null)
+            lock (WriterLock)
             {
-                StreamWriter writer = Writer;
-                // Writer is cleared before closing, so Write sees null rather than a closed
-                // stream.
-                Writer = null;
-                writer.Close();  // does not reopen file
+                if (Writer != null)
+                {
+                    StreamWriter writer = Writer;
+                    // Writer is cleared before closing, and under the lock that Write takes, so
+                    // Write sees null rather than a closed stream.
+                    Writer = null;
+                    writer.Close();  // does not reopen file
+                }
             }
         }
 
@@ -167,7 +171,8 @@ namespace ConnectionLibrary
         // Append a string to LogCache
         protected void Append(string s)
         {
-            if (Log == null)  // protect against logging after closing
+            StringBuilder log = Log;    // read once: Close may clear Log meanwhile
+            if (log == null)  // protect against logging after closing
                 return;
 
             // Append s to Log in-memory cache, using a CRLF EOL for uniformity
@@ -175,12 +180,12 @@ namespace ConnectionLibrary
 
             // Shrinking, appending and writing to the file all happen under one lock. The callback
             // runs after the lock is released.
-            lock (Log)
+            lock (log)
             {
-                if (Log.Length > CACHE_HI_WATER)
+                if (log.Length > CACHE_HI_WATER)
                    ShrinkCache();
 
-                Log.Append(s);
+                log.Append(s);
                 Write(s);
             }
             
@@ -211,21 +216,25 @@ namespace ConnectionLibrary
         // Write to StreamWriter
         protected void Write(string s)
         {
-            if (Writer != null) 
+            lock (WriterLock)
             {
-                Writer.Write(s);
+                if (Writer != null) 
+                {
+                    Writer.Write(s);
 
-                // Flushes writes - making disk and console logs "tail-able" during operation
-                if ((LineCounter++ % FLUSH_RATE) == 0)
-                    Writer.Flush();
+                    // Flushes writes - making disk and console logs "tail-able" during operation
+                    if ((LineCounter++ % FLUSH_RATE) == 0)
+                        Writer.Flush();
+                }
             }
         }
 
 
         protected void Flush()
         {
-            if (Writer != null) 
-                Writer.Flush();
+            lock (WriterLock)
+                if (Writer != null) 
+                    Writer.Flush();
         }
 
 

@@ -113,9 +113,11 @@ namespace ConnectionLibrary
         /// </summary>
         void ReadBytes(NetworkStream input, byte[] bytes)
         {
-            // If the peer closes the stream, Read returns 0 and this loop never ends.
-            for (int n = 0; n < bytes.Length; n += input.Read(bytes, n, bytes.Length - n))
+            // If the peer closes the stream, Read returns 0 and the bitmap cannot be completed.
+            for (int n = 0, read; n < bytes.Length; n += read)
             {
+                if ((read = input.Read(bytes, n, bytes.Length - n)) == 0)
+                    throw new System.IO.EndOfStreamException("Connection closed while reading a bitmap");
             }
         }
     }

@@ -130,11 +130,11 @@ namespace ConnectionLibrary
         {
             get
             {
-                return SendAndReceive("SYST{0}:CDRH?", UnitSuffix);
+                return SendAndReceive("SYST{0}:INF:WAV?", UnitSuffix);
             }
             set
             {
-                SendAndReceiveOK("SYST{0}:CDRH {1}", UnitSuffix, value);
+                SendAndReceiveCal("SYST{0}:INF:WAV {1}", UnitSuffix, value);
             }
         }
 

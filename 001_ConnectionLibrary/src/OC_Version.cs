@@ -6,8 +6,7 @@ using ConnectionUtilityLibrary;
 namespace ConnectionLibrary
     {
     /// <summary>
-    /// Compares field by field, but how deep the comparison goes depends only on the left operand's
-    /// field count.
+    /// Compares field by field, as deep as the operand with more fields goes.
     /// </summary>
     public class OC_Version : IComparable<OC_Version>, IComparer<OC_Version>
         {
@@ -93,8 +92,8 @@ namespace ConnectionLibrary
             Boolean aParsed = WinCE_Glue.TryParse(a, out ai);
             Boolean bParsed = WinCE_Glue.TryParse(b, out bi);
 
-            // A parsed a ranks above an unparsed b; when a does not parse, the fields count as
-            // equal whatever b holds.
+            // A parsed field ranks above an unparsed (or missing) one; two unparsed fields count
+            // as equal.
             if (aParsed && bParsed)
                 if (ai == bi)
                     {
@@ -112,6 +111,10 @@ namespace ConnectionLibrary
                 {
                 return 1;
                 }
+            else if (bParsed)
+                {
+                return -1;
+                }
             else
                 {
                 return 0;
@@ -119,16 +122,17 @@ namespace ConnectionLibrary
             }
 
         /// <summary>
-        /// Descends only while parts match and this instance has another field, so "1.2" against
-        /// "1.2.5" stops at Minor and returns 0.
+        /// Descends only while parts match and either version has another field, so "1.2" against
+        /// "1.2.5" reaches Build and ranks below it.
         /// </summary>
         public int CompareTo(OC_Version other)
             {
-            if (Major == other.Major && Count > 1)
+            int count = Math.Max(Count, other.Count);
+            if (Major == other.Major && count > 1)
                 {
-                if (Minor == other.Minor && Count > 2)
+                if (Minor == other.Minor && count > 2)
                     {
-                    if (Build == other.Build && Count > 3)
+                    if (Build == other.Build && count > 3)
                         {
                         return Compare(Revision, other.Revision);
                         }

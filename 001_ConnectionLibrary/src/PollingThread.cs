@@ -80,11 +80,11 @@ namespace ConnectionLibrary
             // that is already inside the lock finish.
             if (Suspended) return;
 
-            // Holding the lock across the call means a handler can never run on this thread while
-            // another thread is switching handlers under the same lock.
+            // The handler was read before the lock, so it is called only if it is still
+            // registered; one unregistered or replaced meanwhile is skipped.
             lock (Lock)
             {
-                if (handler != null) handler();
+                if (handler != null && (handler == VariableHandler || handler == FixedHandler)) handler();
             }
         }
 

@@ -7,5 +7,8 @@ namespace ConnectionLibrary {
         /// </summary>
         public RenvoLix(String message, params object[] args)
             : base(String.Format(message, args)) { }
+
+        public RenvoLix(Exception inner, String message, params object[] args)
+            : base(String.Format(message, args), inner) { }
     }
 }

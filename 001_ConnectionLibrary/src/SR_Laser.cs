@@ -430,24 +430,29 @@ namespace ConnectionLibrary
             this.SuspendPollingThread("Cal Commit");
             try
             {
-                SendAndReceiveCal("CAL{0}:COMMIT {1}", UnitSuffix, section);
-            }
-            catch (TimeoutException)
-            { // can occur for "MC" versions sometimes because they don't respond until after the commit has completed. 
-            }
+                try
+                {
+                    SendAndReceiveCal("CAL{0}:COMMIT {1}", UnitSuffix, section);
+                }
+                catch (TimeoutException)
+                { // can occur for "MC" versions sometimes because they don't respond until after the commit has completed. 
+                }
 
-            if(Implements(Feature.NewCommitMods))
-            {
-                WaitCalibrationComplete(10);
+                if(Implements(Feature.NewCommitMods))
+                {
+                    WaitCalibrationComplete(10);
+                }
             }
-            this.ResumePollingThread("Cal Commit");
+            finally
+            {
+                this.ResumePollingThread("Cal Commit");
+            }
         }
         public bool WaitCalibrationComplete(int timeout_in_seconds)
         {
             const int REPORT_EVERY_NTH_SECOND = 2;
-            // The timeout is doubled by REPORT_EVERY_NTH_SECOND. For example, 10 seconds gives
-            // 20000 ms.
-            int timeout = timeout_in_seconds * 1000 * REPORT_EVERY_NTH_SECOND;
+            // For example, 10 seconds gives 10000 ms.
+            int timeout = timeout_in_seconds * 1000;
             Stopwatch timeoutBeginWatch = Stopwatch.StartNew();
 
             // The loop polls every 500 ms until status bit 0x800 clears.
@@ -470,12 +475,17 @@ namespace ConnectionLibrary
         [DeviceMethod("Start Automatic Power Calibration", Calibration = true, SCPI = "CAL{0}:POW:AUT {1}")]
         public string StartAutomaticPowerCalibration(string value)
         {
-            // An exception from SendAndReceive leaves polling suspended.
+            // Polling resumes even if SendAndReceive throws.
             this.SuspendPollingThread("Power Calibration");
-            // This reply gets the four-minute AUTO_CAL_TIMEOUT instead of the default timeout.
-            string ret = SendAndReceive(AUTO_CAL_TIMEOUT, "CAL{0}:POW:AUT {1}", UnitSuffix, value);
-            this.ResumePollingThread("Power Calibration");
-            return ret;
+            try
+            {
+                // This reply gets the four-minute AUTO_CAL_TIMEOUT instead of the default timeout.
+                return SendAndReceive(AUTO_CAL_TIMEOUT, "CAL{0}:POW:AUT {1}", UnitSuffix, value);
+            }
+            finally
+            {
+                this.ResumePollingThread("Power Calibration");
+            }
         }
         [DeviceMethod("Start Automatic Power Calibration", Calibration = true, SCPI = "CAL{0}:POW:AUT {1}")]
         public string StartAutomaticPowerCalibration(float value)

@@ -45,7 +45,7 @@ namespace ConnectionLibrary
         #region LookupDAC
         /// <summary>
         /// Returns 0 for zero or negative power, and row 0's count at or above row 0's power.
-        /// Otherwise it uses the slope between the two rows that bracket the power.
+        /// Otherwise it interpolates between the two rows that bracket the power.
         /// </summary>
         public int LookupDAC(float powerWatts)
         {
@@ -63,9 +63,9 @@ namespace ConnectionLibrary
                     }
                     if (Rows[i].Power > powerWatts && powerWatts >= Rows[i + 1].Power)
                     {
-                        // The slope is multiplied by the power and there is no offset. For
-                        // example, rows (2.0 W, 4000) and (1.0 W, 2000) give 1.5 W * 2000 = 3000.
-                        return (int)((powerWatts) * (Rows[i].Count - Rows[i + 1].Count) / ((Rows[i].Power - Rows[i + 1].Power)));
+                        // The lower row's count plus the slope times the power above that row. For
+                        // example, rows (2.0 W, 5000) and (1.0 W, 3000) give 3000 + 0.5 W * 2000 = 4000.
+                        return (int)(Rows[i + 1].Count + (powerWatts - Rows[i + 1].Power) * (Rows[i].Count - Rows[i + 1].Count) / ((Rows[i].Power - Rows[i + 1].Power)));
                     }
                 }
             }
@@ -211,6 +211,7 @@ namespace ConnectionLibrary
                     // missing clear the rest of the rows.
                     WinCE_Glue.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out Rows[i].Power);
                 }
+                RowCount = i;
                 ClearRows(i);
             }
         }

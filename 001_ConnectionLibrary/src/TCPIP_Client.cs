@@ -38,13 +38,12 @@ namespace ConnectionLibrary
 		/// </summary>
 		public virtual void Connect()
 		{
-			// When the connection fails, the exception is swallowed and Stream stays null, so
-			// later Recv or SendLine calls fail with a null reference rather than an IOException.
+			// When the connection fails, the caller gets an IOException and Stream stays null.
 			try {
 				Client = new TcpClient(Address, Port);
 				Stream = Client.GetStream();
 			}
-			catch (SocketException) {}
+			catch (SocketException x) { throw new IOException("Cannot connect to " + Address + ":" + Port, x); }
 		}
 
 		//--------------------------------------------------------------

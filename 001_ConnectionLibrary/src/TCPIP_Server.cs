@@ -28,8 +28,7 @@ namespace ConnectionLibrary
 
         protected NetworkStream Stream;
         /// <summary>
-        /// One receive buffer and one pending-text string shared by every connection, so text left
-        /// over from one client stays in remainder for the next.
+        /// One receive buffer and one pending-text string, emptied for each new connection.
         /// </summary>
         byte[] inputData = new byte[500];
         string remainder = "";
@@ -51,6 +50,8 @@ namespace ConnectionLibrary
 
         public void StartServer()
         {
+            // Set before the thread starts, so a ShutdownServer right after this call holds.
+            Running = true;
             Monitor = new Thread(ServerThreadBody);
             Monitor.IsBackground = true;
             Monitor.Start();
@@ -73,8 +74,6 @@ namespace ConnectionLibrary
 
         public void ServerThreadBody()
         {
-            Running = true;
-
             try
             {
                 while (Running)
@@ -108,6 +107,7 @@ namespace ConnectionLibrary
                 EndPoint remote = Client.Client.RemoteEndPoint;
 
                 Stream = Client.GetStream();
+                remainder = "";
 
                 try
                 {

@@ -76,9 +76,8 @@ namespace ConnectionLibrary
         #region object pers
         public override int GetHashCode()
         {
-            // Hashes the exact Value while Equals compares truncated tenths, so two equal
-            // temperatures can have different hash codes.
-            return Value.GetHashCode() ^ ThisScale.GetHashCode();
+            // Hashes the truncated tenths that Equals compares, so equal temperatures hash alike.
+            return ((int)(Value * RoundOff)).GetHashCode() ^ ThisScale.GetHashCode();
         }
 
         public bool Equals(Temperature other)
@@ -119,8 +118,7 @@ namespace ConnectionLibrary
 
             if (length > 0 && ( s.ToUpper() != "ERR-100"))
             {
-                // Only the last character is checked, and TryParseScale matches upper-case letters
-                // only, so "25c" is not seen as a scale and the parse then fails.
+                // Only the last character is checked, in either case, so "25c" is 25 °C.
                 string suffix = s.Substring(s.Length - 1);
                 Scale scale;
 
@@ -161,7 +159,7 @@ namespace ConnectionLibrary
 
             if (suffix.Length > 0)
             {
-                switch (suffix[0])
+                switch (char.ToUpperInvariant(suffix[0]))
                 {
                     case 'C': scale = Scale.C; break;
                     case 'F': scale = Scale.F; break;

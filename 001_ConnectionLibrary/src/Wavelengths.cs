@@ -23,9 +23,9 @@ namespace ConnectionLibrary
         public static Color ToColor(uint wavelength, uint alpha) // http://www.codeproject.com/KB/recipes/Wavelength_to_RGB.aspx
         {
             // Red is the falling blue-end ramp plus the rising ramp from 505 to 580 nm. Green is
-            // clamped at 255 because its two ramps overlap.
+            // the lower of its rising ramp (435 to 490 nm) and its falling ramp (580 to 645 nm).
             uint r = Interp(wavelength, 390, 255, 435, 0) + Interp(wavelength, 505, 0, 580, 255),
-                 g = Math.Min(255, Interp(wavelength, 435, 0, 490, 255) + Interp(wavelength, 510, 0, 580, 255)),
+                 g = Math.Min(Interp(wavelength, 435, 0, 490, 255), Interp(wavelength, 580, 255, 645, 0)),
                  b = Interp(wavelength, 490, 255, 510, 0);
 
             // Builds ARGB with 8 bits for each channel. Alpha must be at most 255 or it spills
@@ -39,10 +39,9 @@ namespace ConnectionLibrary
         {
             if (w <= lox) return loy;
             if (w >= hix) return hiy;
-            // Returns only the offset from loy, not loy plus the offset, so a falling ramp has hiy
-            // - loy wrap in unsigned arithmetic. For example 450 to 470 goes through 0, 255×20/55
-            // = 92, then 255.
-            return ((hiy - loy) * (w - lox) / (hix - lox));
+            // Signed arithmetic, so a falling ramp (hiy below loy) does not wrap. For example 0 at
+            // 435 to 255 at 490 gives 255×35/55 = 162 at 470.
+            return (uint)((int)loy + ((int)hiy - (int)loy) * (int)(w - lox) / (int)(hix - lox));
         }
     }
 
@@ -84,14 +83,14 @@ namespace ConnectionLibrary
           }
           else if (510 <= wavelength && wavelength <= 580) // 70 nm
           {
-              // Ramps red up from 510 to 580 nm while green stays at 0.
+              // Ramps red up from 510 to 580 nm while green stays at 1.
               fr = ((float)wavelength - 510f) / (580f - 510f);
-              fg = 0f;
+              fg = 1f;
               fb = 0f;
           }
           else if (580 <= wavelength && wavelength <= 645) // 65 nm
           {
-              fr = 0f;
+              fr = 1f;
               fg = -1f * ((float)wavelength - 645f) / (645f - 580f);
               fb = 0f;
           }

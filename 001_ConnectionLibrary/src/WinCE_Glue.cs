@@ -15,12 +15,11 @@ namespace ConnectionLibrary
             {
                 try
                 {
-                    // Only FormatException is caught, so an out-of-range value still throws
-                    // OverflowException.
                     num = int.Parse(s);
                     return true;
                 }
                 catch (FormatException) { }
+                catch (OverflowException) { }
             }
             num = 0;
             return false;
@@ -37,6 +36,7 @@ namespace ConnectionLibrary
                     return true;
                 }
                 catch (FormatException) { }
+                catch (OverflowException) { }
             }
             num = 0;
             return false;
@@ -53,6 +53,7 @@ namespace ConnectionLibrary
                     return true;
                 }
                 catch (FormatException) { }
+                catch (OverflowException) { }
             }
             num = 0;
             return false;
@@ -69,6 +70,7 @@ namespace ConnectionLibrary
                     return true;
                 }
                 catch (FormatException) { }
+                catch (OverflowException) { }
             }
             num = 0;
             return false;
@@ -85,6 +87,7 @@ namespace ConnectionLibrary
                     return true;
                 }
                 catch (FormatException) { }
+                catch (OverflowException) { }
             }
             num = 0;
             return false;

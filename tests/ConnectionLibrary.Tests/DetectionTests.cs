@@ -77,6 +77,30 @@ namespace ConnectionLibrary.Tests
         }
 
         [Fact]
+        public void HeadResetResumesTheOtherHeadsWhenTheBitmaskQueryFails()
+        {
+            var comm = new FakeComm().Reply("SYST:INF:ENUM?");          // no reply: a timeout
+            var controller = new Multi_Controller(comm, new FakeDetector());
+            var heads = (System.Collections.Generic.Dictionary<int, OBIS_Laser>)typeof(Controller)
+                .GetField("ConnectedDevicesByUnit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
+            heads[1] = new LX_Laser(comm, 1, controller);
+            heads[2] = new LX_Laser(comm, 2, controller);
+            var other = FakeComm.Polling(heads[2]);
+
+            Assert.Throws<TimeoutException>(() => controller.SubDeviceBeingReset(heads[1]));
+            Assert.False(other.Suspended);
+        }
+
+        [Fact]
+        public void PortThatFailsToOpenIsNotCountedOpen()
+        {
+            var comm = new SerialCommunicator("/dev/ttyNoSuchPort");
+            Assert.Throws<System.IO.IOException>(() => comm.Open());
+            Assert.False(comm.IsOpen);
+            Assert.Throws<System.IO.IOException>(() => comm.Open());   // tried again
+        }
+
+        [Fact]
         public void ScreeningOutcomeIsRecordedPerPort()
         {
             var detector = new FakeDetector();

@@ -19,7 +19,8 @@ namespace ConnectionLibrary.Tests
         readonly Dictionary<string, Queue<string[]>> Script = new Dictionary<string, Queue<string[]>>();
         readonly Queue<string> Lines = new Queue<string>();
 
-        public FakeComm(string port = "FAKE") { PortName = port; Log = new LoggerDeferred(port); }
+        // Port is never opened; it only holds the ReadTimeout that the timeout overload sets.
+        public FakeComm(string port = "FAKE") { PortName = port; Port = new System.IO.Ports.SerialPort(); Log = new LoggerDeferred(port); }
 
         public FakeComm Reply(string command, params string[] lines)
         {
@@ -29,6 +30,19 @@ namespace ConnectionLibrary.Tests
         }
 
         public int Opens { get { return NestedOpens; } }
+
+        /// <summary>
+        /// Gives the device a polling thread, not started but not suspended, to watch Suspend and
+        /// Resume on.
+        /// </summary>
+        public static PollingThread Polling(Device dev)
+        {
+            var poll = new PollingThread("test", 1000);
+            poll.Resume();
+            typeof(Device).GetField("PollingThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dev, poll);
+            return poll;
+        }
+
         public override void Open() { ++NestedOpens; }
         public override void Close() { if (NestedOpens > 0) --NestedOpens; }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ConnectionLibrary;
 using Xunit;
@@ -32,6 +33,15 @@ namespace ConnectionLibrary.Tests
         }
 
         [Fact]
+        public void TextWithBracesKeepsItsOwnError()
+        {
+            var dev = new Device(new FakeComm().Reply("SYST:STAT?", "{0", "}").Reply("SYST:CDRH ON", "{x}", "OK"));
+            Assert.Throws<CoherentFormatException>(() => dev.AsInt("{1}"));
+            Assert.Throws<CoherentHandshakeException>(() => dev.SendAndReceive("SYST:STAT?"));
+            Assert.Throws<CoherentCommandException>(() => dev.SendAndReceiveOK("SYST:CDRH ON"));
+        }
+
+        [Fact]
         public void OkAndCalibrationWritesNeedTheirReplies()
         {
             var comm = new FakeComm();
@@ -45,6 +55,55 @@ namespace ConnectionLibrary.Tests
             Assert.True(head.CalibrationMode);
             Assert.Equal("OK", head.SendAndReceiveCal("SOUR{0}:POW:NOM {1}", head.UnitSuffix, "0.1"));
             Assert.Contains("SOUR1:POW:NOM 0.1", comm.Sent);
+        }
+
+        [Fact]
+        public void SrLaserSendsPolarityAndResumesPollingAfterAFailedCalibration()
+        {
+            var comm = new FakeComm().Reply("CAL:POW:AUT 0.1");             // no reply: a timeout
+            var sr = new SR_Laser(comm);
+            var poll = FakeComm.Polling(sr);
+            sr.ModulationInputInverted_Analog_AsBool = true;
+            sr.ModulationInputInverted_Digital_AsBool = false;
+            Assert.Equal(new[] { "SOUR:AM:APOL ON", "SOUR:AM:DPOL OFF" }, comm.Sent);
+
+            Assert.Throws<TimeoutException>(() => sr.StartAutomaticPowerCalibration("0.1"));
+            Assert.False(poll.Suspended);
+        }
+
+        [Fact]
+        public void LxCalibrationStepsThatFailRestorePollingAndTimeouts()
+        {
+            var comm = new FakeComm()
+                .Reply("SOUR1:POW:UNC", "0", "garbage")                          // restore: handshake error
+                .Reply("CAL1:POW:AUT 0.1");                                      // auto cal: timeout
+            comm.Values["SYST1:INF:FVER?"] = "2.0.13";
+            var head = new LX_Laser(comm, 1, new Mini_Controller(comm, new FakeDetector()));
+            var poll = FakeComm.Polling(head);
+            Action[] steps = {
+                () => head.CalibrationCommit(),                     // not in calibration mode
+                () => head.RestoreFactoryCalibration(),
+                () => head.AnalogModulationFieldRecalibration(),    // low index unreadable
+                () => head.StartAutomaticPowerCalibration("0.1"),
+            };
+            foreach (var step in steps)
+            {
+                Assert.ThrowsAny<Exception>(step);
+                Assert.False(poll.Suspended);
+            }
+            Assert.Equal(3, comm.Sent.Count(c => c == "SYST:COMM:TIMEO OFF"));
+            Assert.Equal(3, comm.Sent.Count(c => c == "SYST:COMM:TIMEO ON"));
+        }
+
+        [Fact]
+        public void PowerTableFromAFileInterpolatesBetweenRows()
+        {
+            var table = new PowerCalbrationTable();
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "2 5000 0", "1 3000 0", "0 0 0" });
+            try { table.LoadFromFile(file); } finally { File.Delete(file); }
+            Assert.Equal(5000, table.LookupDAC(2.5f));
+            Assert.Equal(4000, table.LookupDAC(1.5f));
         }
 
         [Fact]

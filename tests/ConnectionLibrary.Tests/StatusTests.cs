@@ -1,3 +1,4 @@
+using System.Threading;
 using ConnectionLibrary;
 using Xunit;
 
@@ -27,6 +28,45 @@ namespace ConnectionLibrary.Tests
             Assert.Equal(uint.Parse(status, System.Globalization.NumberStyles.HexNumber), dev.SystemStatus_Live_AsUint);
             Assert.Equal(shown, Flags.PrimaryStatus(dev).Status);
             Assert.Equal(emitting, dev.SystemStatus_Emission);
+        }
+
+        class Poller : PollingThread
+        {
+            public Poller() : base("test", 200) { }
+            public object HandlerLock { get { return Lock; } }
+        }
+
+        [Fact]
+        public void HandlerUnregisteredWhilePollingWaitsIsNotCalled()
+        {
+            var poller = new Poller();
+            var called = new ManualResetEventSlim();
+            bool gone = false, calledAfterwards = false;
+            poller.RegisterHandler(() => { calledAfterwards |= gone; called.Set(); });
+            poller.Start();
+            Assert.True(called.Wait(5000));
+            Thread.Sleep(50);                       // the poller sleeps its 200 ms interval
+            lock (poller.HandlerLock)
+            {
+                Thread.Sleep(300);                  // it wakes, reads the handler and waits here
+                poller.UnRegisterHandlers();
+                gone = true;
+            }
+            Thread.Sleep(100);
+            poller.Terminate();
+            Assert.False(calledAfterwards);
+        }
+
+        // Drawing colours: violet, green-yellow, orange and red come out as such.
+        [Theory]
+        [InlineData(false, 410u, 142, 0, 255)]
+        [InlineData(false, 640u, 255, 20, 0)]
+        [InlineData(true, 545u, 146, 255, 0)]
+        [InlineData(true, 600u, 255, 190, 0)]
+        public void WavelengthsGiveTheirColours(bool second, uint nm, int r, int g, int b)
+        {
+            var c = second ? Wavelengths_II.ToColor(nm) : Wavelengths.ToColor(nm);
+            Assert.Equal(new[] { 255, r, g, b }, new int[] { c.A, c.R, c.G, c.B });
         }
 
         [Fact]

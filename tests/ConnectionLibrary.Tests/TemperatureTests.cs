@@ -10,6 +10,8 @@ namespace ConnectionLibrary.Tests
         [InlineData("32F", Temperature.Scale.K, 273.15f)]
         [InlineData("300 K", Temperature.Scale.C, 26.85f)]
         [InlineData("491.67R", Temperature.Scale.C, 0f)]
+        [InlineData("100.0 c", Temperature.Scale.F, 212f)]  // scale letter in either case
+        [InlineData("32f", Temperature.Scale.K, 273.15f)]
         [InlineData("25", Temperature.Scale.R, 536.67f)]    // no letter: the current scale (C)
         public void RepliesConvertBetweenScales(string reply, Temperature.Scale to, float expected)
         {

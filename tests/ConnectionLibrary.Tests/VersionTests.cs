@@ -11,6 +11,7 @@ namespace ConnectionLibrary.Tests
         [InlineData("V2.0.1", "1.9.99", 1)]
         [InlineData("1.0.12", "1.0.13", -1)]
         [InlineData("0.0.3", "0.0.3", 0)]
+        [InlineData("1.2", "1.2.5", -1)]        // a missing part ranks below a present one
         public void VersionsOrderByNumber(string a, string b, int sign)
         {
             var va = new OC_Version(a);

@@ -66,8 +66,11 @@ namespace ConnectionLibrary.Communications
             {
                 response = RecvLine();
             }
-            catch (TimeoutException)
+            catch (System.IO.IOException x) when (x.InnerException is SocketException s
+                                                   && (s.SocketErrorCode == SocketError.TimedOut || s.SocketErrorCode == SocketError.WouldBlock))
             {
+                // A stream read that times out throws an IOException over a SocketException:
+                // TimedOut, or WouldBlock under Mono.
                 string msg = string.Format("ReadLine: Timeout {0:F2}ms cmd=\"{1}\" state={2} First=\"{3}\" Second=\"{4}\"", (float)Watch.Elapsed.TotalMilliseconds, PreviousCommand, ReaderState, First, Second);
                 // Rethrows with the command, the elapsed time and the reader state added to the
                 // message.
