@@ -450,7 +450,6 @@ namespace ConnectionLibrary
         }
         public bool WaitCalibrationComplete(int timeout_in_seconds)
         {
-            const int REPORT_EVERY_NTH_SECOND = 2;
             // For example, 10 seconds gives 10000 ms.
             int timeout = timeout_in_seconds * 1000;
             Stopwatch timeoutBeginWatch = Stopwatch.StartNew();
